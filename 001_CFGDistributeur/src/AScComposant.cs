@@ -62,6 +62,23 @@ public class AscComposant : Button
     private AScConfigurationPort pVInfoTiroir;
 	#endregion
 
+	#region constructors
+	public AscComposant()
+	{
+	}
+
+	public AscComposant(String szIDA, String szIDF, String szIDT,
+						String szIDASymbole, String szIDFSymbole, String szIDTSymbole)
+	{
+		szVIDA        = szIDA;
+		szVIDF        = szIDF;
+		szVIDT        = szIDT;
+		szVIDASymbole = szIDASymbole;
+		szVIDFSymbole = szIDFSymbole;
+		szVIDTSymbole = szIDTSymbole;
+	}
+	#endregion
+
 	#region properties
 	public bool bGetSetIsComposantTiroir
 	{
@@ -815,7 +832,7 @@ public class AscComposant : Button
 				{
 					try
 					{
-						tVImageEMF = Image.FromFile(szCurrentDirectory + @"\ATEPNEU\1291-11-"+clTempComposant.szGetSetIDTSymbole+"-1.sym");
+						tVImageEMF = Image.FromStream(System.IO.File.OpenRead(szCurrentDirectory + @"\ATEPNEU\1291-11-"+clTempComposant.szGetSetIDTSymbole+"-1.sym"));
 					}
 					catch
 					{} //surement dû à une erreur à la décompression de l'image
@@ -826,7 +843,7 @@ public class AscComposant : Button
 
 					try
 					{ 
-						tVImageEMF = Image.FromFile(szCurrentDirectory + @"\ATEHYDR\1035-11-"+clTempComposant.szGetSetIDTSymbole+"-1.sym");
+						tVImageEMF = Image.FromStream(System.IO.File.OpenRead(szCurrentDirectory + @"\ATEHYDR\1035-11-"+clTempComposant.szGetSetIDTSymbole+"-1.sym"));
 					}
 					catch
 					{}//surement dû à une erreur à la décompression de l'image
@@ -843,7 +860,7 @@ public class AscComposant : Button
 				{
 					try
 					{
-						tVImageEMF = Image.FromFile(szCurrentDirectory + "\\ValveConfigurator\\tiroirvidenet.gif");
+						tVImageEMF = Image.FromStream(System.IO.File.OpenRead(szCurrentDirectory + "\\ValveConfigurator\\tiroirvidenet.gif"));
 					}
 					catch
 					{}
@@ -852,7 +869,7 @@ public class AscComposant : Button
 				{
 					try
 					{
-						tVImageEMF = Image.FromFile(szCurrentDirectory + "\\ValveConfigurator\\commandevidenet.gif");
+						tVImageEMF = Image.FromStream(System.IO.File.OpenRead(szCurrentDirectory + "\\ValveConfigurator\\commandevidenet.gif"));
 					}
 					catch
 					{}

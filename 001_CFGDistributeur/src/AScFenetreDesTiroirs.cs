@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using PourDocHelper;
 
 namespace CFGDistributeur
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;
-using PourDocHelper;
 
 namespace CFGDistributeur
 {
@@ -48,7 +47,7 @@ namespace CFGDistributeur
 
 		public static void FInitListeConfigTiroir()
 		{ 
-			string pathFichierConfig = AScAccesBDComposant.szGetSetCurrentDirectory + @"\valveconfigurator\PortConfiguration.xml";
+			string pathFichierConfig = AScAccesBDComposant.szGetSetCurrentDirectory + @"\ValveConfigurator\PortConfiguration.xml";
 			if (!File.Exists(pathFichierConfig))
 			{
 				MessageBox.Show(AScBDPolyglotte.szFTraduction("Error while opening the file") + " PortConfiguration.xml");

@@ -107,6 +107,16 @@ namespace CFGDistributeur
             { rVEchelleDessin = value; }
         }
 
+        public AScPort()
+        {
+        }
+
+        public AScPort(int nNumeroPort, AScConfigurationPort pInfoTiroir)
+        {
+            nVNumeroPort = nNumeroPort;
+            FInitPortParDefaut(nNumeroPort, pInfoTiroir);
+        }
+
         private void FInitPortParDefaut(int nIndexPort, AScConfigurationPort pInfoTiroir)
         {
             if (pInfoTiroir != null)

@@ -25,6 +25,14 @@ namespace CFGDistributeur
         private int nVTraitPositionOff = 0;
         private int nVNbrTiroir = 0;
 
+        public AScProportionnel(Point tPositionTiroirGauche, Point tPositionTiroirDroit, int nHauteurTiroir, double rEchelle)
+        {
+            tVPositionTiroirGauche = tPositionTiroirGauche;
+            tVPositionTiroirDroit = tPositionTiroirDroit;
+            nVHauteurTiroir = nHauteurTiroir;
+            rVEchelle = rEchelle;
+        }
+
         public int nGetSetOffPosition
         {
             get

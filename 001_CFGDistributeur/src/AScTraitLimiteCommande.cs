@@ -20,6 +20,18 @@ namespace CFGDistributeur
         private Int32 nVLimiteHAUTETiroirCourant;
         private Int32 nVLimiteBASSETiroirCourant;
 
+        public AScTraitLimiteCommande(Point tCoordonneesComposant, Point tDebutTrait, Point tFinTrait,
+            Int32 nLimiteHAUTETiroirCourant, Int32 nLimiteBASSETiroirCourant, Panel pFenetreAffichage)
+        {
+            this.tVCoordonneesComposant = tCoordonneesComposant;
+            this.tVDebutTrait = tDebutTrait;
+            this.tVFinTrait = tFinTrait;
+            this.nVLimiteHAUTETiroirCourant = nLimiteHAUTETiroirCourant;
+            this.nVLimiteBASSETiroirCourant = nLimiteBASSETiroirCourant;
+            this.pVFenetreAffichage = pFenetreAffichage;
+            this.FDessiner();
+        }
+
         public void Dispose()
         {
             if (this.pVFenetreAffichage != null)

@@ -9,34 +9,6 @@ using System.Runtime.InteropServices;
 namespace CFGDistributeur
 {
 	/// <summary>
-	/// Interface COM du CFGDistributeur.
-	/// </summary>
-	public interface IControlCtrlCOMIncoming
-	{
-		string FGetSetChaineXML{set;get;}
-		int nFGetNbrTiroirs();
-		string FTest{set;get;}
-	}
-    
-	/// <summary>
-	/// Interface COM de configuration du CFGDistributeur.
-	/// </summary>
-	public interface IControlCtrlCOMEvents
-	{
-		/// <summary>
-		/// Method names here must match the event names of the class for COM to route them. The
-		/// host must attach a handler to each one before it is raised, because an event with no
-		/// handler is null and invoking it throws NullReferenceException.
-		/// </summary>
-		void EVENEMENT_FLancerAide();
-		void EVENEMENT_FToucheAPPLY();
-		void EVENEMENT_FToucheAPPLYProvisoire();
-        void EVENEMENT_FGetChaineXMLFromAS();
-		void EVENEMENT_FGetCheminCourant();
-		void EVENEMENT_FActiverClavier();
-	}
-
-	/// <summary>
 	/// Classe du CFGDistributeur.
 	/// </summary>
 	[ClassInterface(ClassInterfaceType.None)]
@@ -298,6 +270,36 @@ namespace CFGDistributeur
 		public event IEActiverClavierEventHandler EVENEMENT_FActiverClavier;
 
 		#endregion MEMBRES
+
+
+		/// <summary>
+		/// Constructeur du CFGDistributeur.
+		/// </summary>
+		public CFGDistributeurProxy()
+		{
+			InitializeComponent();
+
+			//Listes des composants et timer de déplacement
+			aVListeCommandes = new ArrayList();
+			aVListeTiroirs = new ArrayList();
+			aVListePorts = new ArrayList();
+			pTimerDeplacement = new System.Windows.Forms.Timer();
+
+			rVEchelleDessin = krECHELLE_PAR_DEFAUT;
+
+			//Arrêt du déplacement au relâchement des flèches
+			bouton_Gauche.MouseUp += new System.Windows.Forms.MouseEventHandler( this.bouton_MouseUp );
+			bouton_Haut.MouseUp += new System.Windows.Forms.MouseEventHandler( this.bouton_MouseUp );
+			bouton_Bas.MouseUp += new System.Windows.Forms.MouseEventHandler( this.bouton_MouseUp );
+			bouton_Droit.MouseUp += new System.Windows.Forms.MouseEventHandler( this.bouton_MouseUp );
+
+			//Fenêtre racine et barre de progression pour les autres classes
+			AScAccesBDComposant.pGetSetRootApplication = this;
+			AScAccesBDComposant.FSetFenetreAffichageProgressBar( panel1 );
+
+			//Token de la page chargée par l'application
+			textBoxPageChargee.TextChanged += new System.EventHandler( this.PageHTMLChargee );
+		}//End of CFGDistributeurProxy
 
 
 		/// <summary>

@@ -57,6 +57,9 @@ namespace CFGDistributeur
 			set;
 		}
 
+		// nombre de tiroirs du distributeur
+		int nFGetNbrTiroirs();
+
 		String FTest
 		{
 			get;

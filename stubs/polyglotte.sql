@@ -1,0 +1,48 @@
+-- Stand-in for the host's ODBC translation database DSN "Polyglotte" (SQLite through unixODBC's
+-- SQLite3 driver): the languages and the texts that AScBDPolyglotte reads. LangueInterne sorts
+-- without case, as the control's binary search expects.
+CREATE TABLE Liste_langues (Langue TEXT, Abbreviation TEXT);
+CREATE TABLE Texte (LangueInterne TEXT COLLATE NOCASE, En TEXT, Fr TEXT);
+INSERT INTO Liste_langues VALUES ('English', 'En'), ('Francais', 'Fr');
+INSERT INTO Texte VALUES
+	('Apply', 'Apply', 'Appliquer'),
+	('Reset', 'Reset', 'Rétablir'),
+	('Help', 'Help', 'Aide'),
+	('Delete', 'Delete', 'Supprimer'),
+	('SpoolSettings', 'Spool Settings', 'Réglages du tiroir'),
+	('Symbol and Display Information', 'Symbol and Display Information', 'Symbole et affichage'),
+	('Global Settings', 'Global Settings', 'Paramètres généraux'),
+	('Number of ports', 'Number of ports', 'Nombre de ports'),
+	('Number of positions', 'Number of positions', 'Nombre de positions'),
+	('Initial Position', 'Initial Position', 'Position initiale'),
+	('PositionDeRepos', 'Rest Position', 'Position de repos'),
+	('Proportional', 'Proportional', 'Proportionnel'),
+	('Command Selection', 'Command Selection', 'Choix de la commande'),
+	('Spool Selection', 'Spool Selection', 'Choix du tiroir'),
+	('OK', 'OK', 'OK'),
+	('Cancel', 'Cancel', 'Annuler'),
+	('More', 'More', 'Plus'),
+	('Less', 'Less', 'Moins'),
+	('PressionDiffRef', 'Reference Pressure Difference', 'Différence de pression de référence'),
+	('DebitNominaux', 'Nominal Flows', 'Débits nominaux'),
+	('Error while opening the file', 'Error while opening the file', 'Erreur à l''ouverture du fichier'),
+	('Help\Interne\App\DlgValveBuilder', 'Default.htm|DlgValveBuilder_En.htm', 'Default.htm|DlgValveBuilder_Fr.htm'),
+	('Help\Interne\App\DlgValvePropBuilder', 'Default.htm|DlgValvePropBuilder_En.htm', 'Default.htm|DlgValvePropBuilder_Fr.htm'),
+	('Bar', 'bar', 'bar'),
+	('LPM', 'L/min', 'L/min'),
+	('Pneumatic Pilot', 'Pneumatic Pilot', 'Pilotage pneumatique'),
+	('Hydraulic Pilot', 'Hydraulic Pilot', 'Pilotage hydraulique'),
+	('Spring Return', 'Spring Return', 'Rappel par ressort'),
+	('Solenoid', 'Solenoid', 'Électroaimant'),
+	('Lever', 'Lever', 'Levier'),
+	('Three Position Lever', 'Three Position Lever', 'Levier trois positions'),
+	('Detent', 'Detent', 'Crantage'),
+	('Push Button', 'Push Button', 'Bouton poussoir'),
+	('Proportional Solenoid', 'Proportional Solenoid', 'Électroaimant proportionnel'),
+	('Proportional Pilot', 'Proportional Pilot', 'Pilotage proportionnel'),
+	('Spring Centred', 'Spring Centred', 'Centrage par ressort'),
+	('Left Servo', 'Left Servo', 'Servo gauche'),
+	('Right Servo', 'Right Servo', 'Servo droit'),
+	('Manual Override', 'Manual Override', 'Commande manuelle de secours'),
+	('Left Stop', 'Left Stop', 'Butée gauche'),
+	('Right Stop', 'Right Stop', 'Butée droite');
