@@ -45,4 +45,12 @@ INSERT INTO Texte VALUES
 	('Right Servo', 'Right Servo', 'Servo droit'),
 	('Manual Override', 'Manual Override', 'Commande manuelle de secours'),
 	('Left Stop', 'Left Stop', 'Butée gauche'),
-	('Right Stop', 'Right Stop', 'Butée droite');
+	('Right Stop', 'Right Stop', 'Butée droite'),
+	('Zoom In', 'Zoom In', 'Zoom'),
+	('Zoom All', 'Zoom All', 'Zoom global'),
+	('TexteXMax', 'X Max', 'X max'),
+	('TexteXMin', 'X Min', 'X min'),
+	('TexteYMax', 'Y Max', 'Y max'),
+	('TexteYMin', 'Y Min', 'Y min'),
+	('Input/InputMax', 'Input/InputMax', 'Entrée/EntréeMax'),
+	('Pr/Pmax', 'Pr/Pmax', 'Pr/Pmax');

@@ -101,6 +101,74 @@ namespace EditeurDeCourbe
 
         private Color tVColorDragRect; // Couleur du rectangle de sélection.
 
+        // Constructeur : le graphique dessine son quadrillage sur le panel du form parent.
+        public AScGraphique(AScPanelGraphique pFenetreAffichage, AScEditeurDeCourbe pFormParent)
+        {
+            pVFenetreAffichage = pFenetreAffichage;
+            pVFormParent = pFormParent;
+            pVFenetreAffichage.Paint += new PaintEventHandler(this.PanelOnPaint);
+            FCalculerZoneGraphique();
+        }
+
+        // La zone du graphique est le panel moins les marges, ramenée à un nombre entier de pas de grille.
+        private void FCalculerZoneGraphique()
+        {
+            tVCoordonneesReference = new Point(knMargeGauche, knMargeHaute);
+            nVPasGrilleX = (pVFenetreAffichage.Width - knMargeGauche - knMargeDroite) / knNbrGrilleX;
+            nVPasGrilleY = (pVFenetreAffichage.Height - knMargeHaute - knMargeBasse) / knNbrGrilleY;
+            nVLargeurGraphique = nVPasGrilleX * knNbrGrilleX;
+            nVHauteurGraphique = nVPasGrilleY * knNbrGrilleY;
+        }
+
+        // Initialisation des limites d'origine, des unités et des étiquettes à partir de la chaîne XML.
+        public void FInitialiserGraphique(AScTraitementsXML pTraitementsXML)
+        {
+            XMinOrigine = pTraitementsXML.nGetSetXMin;
+            XMaxOrigine = pTraitementsXML.nGetSetXMax;
+            YMinOrigine = pTraitementsXML.nGetSetYMin;
+            YMaxOrigine = pTraitementsXML.nGetSetYMax;
+
+            szVNomUniteX = pTraitementsXML.szGetSetNomUniteX;
+            szVNomUniteY = pTraitementsXML.szGetSetNomUniteY;
+
+            szVEtiquetteXMax = pTraitementsXML.szGetSetEtiquetteXMax;
+            szVEtiquetteXMin = pTraitementsXML.szGetSetEtiquetteXMin;
+            szVEtiquetteYMax = pTraitementsXML.szGetSetEtiquetteYMax;
+            szVEtiquetteYMin = pTraitementsXML.szGetSetEtiquetteYMin;
+
+            nVPositionXMax = pTraitementsXML.nGetSetPositionXMax;
+            nVPositionXMin = pTraitementsXML.nGetSetPositionXMin;
+            nVPositionYMax = pTraitementsXML.nGetSetPositionYMax;
+            nVPositionYMin = pTraitementsXML.nGetSetPositionYMin;
+
+            FSetLimites(XMinOrigine, XMaxOrigine, YMinOrigine, YMaxOrigine);
+        }
+
+        // Changement des limites courantes puis recalcul du graphique.
+        public void FSetLimites(Double rXMin, Double rXMax, Double rYMin, Double rYMax)
+        {
+            XMin = rXMin;
+            XMax = rXMax;
+            YMin = rYMin;
+            YMax = rYMax;
+
+            FCalculerZoneGraphique();
+
+            // Dimensions d'un pixel dans le plan réel et d'une unité réelle en pixels.
+            rVPixelX = (XMax - XMin) / nVLargeurGraphique;
+            rVPixelY = (YMax - YMin) / nVHauteurGraphique;
+            rVReelleX = nVLargeurGraphique / (XMax - XMin);
+            rVReelleY = nVHauteurGraphique / (YMax - YMin);
+
+            // L'origine des axes par rapport au coin haut gauche du graphique.
+            tVCoordonneesAxes0 = new PointF((Single)(-XMin * rVReelleX), (Single)(YMax * rVReelleY));
+
+            nVArrondiSurX = nFArrondiSignificatif(XMax - XMin);
+            nVArrondiSurY = nFArrondiSignificatif(YMax - YMin);
+
+            pVFenetreAffichage.Invalidate();
+        }
+
         // Méthode publique permettant de désinscrire l'évènement Paint et de libérer les ressources.
         public void Dispose()
         {

@@ -40,6 +40,23 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
   private Point                           tVCoordonneesGraphique;
 
 
+  /// <summary>
+  /// Constructeur : la fenetre se centre sur le centre du graphique (coordonnees ecran)
+  /// </summary>
+  /// <param name="tCoordonneesGraphique">Centre du graphique</param>
+  public AScLimitesGraphique(Point tCoordonneesGraphique)
+  {
+    InitializeComponent();
+    tVCoordonneesGraphique = tCoordonneesGraphique;
+    this.KeyPreview = true;
+    this.textBox_XMax.TextChanged += new System.EventHandler(this.textBox_XMax_TextChanged);
+    this.textBox_XMin.TextChanged += new System.EventHandler(this.textBox_XMin_TextChanged);
+    this.textBox_YMax.TextChanged += new System.EventHandler(this.textBox_YMax_TextChanged);
+    this.textBox_YMin.TextChanged += new System.EventHandler(this.textBox_YMin_TextChanged);
+    this.Paint += new System.Windows.Forms.PaintEventHandler(this.AScLimitesGraphique_Paint);
+    this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.AScLimitesGraphique_KeyDown);
+  }
+
 	private void InitializeComponent() 
   {
     this.textBox_YMax = new System.Windows.Forms.TextBox();
