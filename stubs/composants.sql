@@ -8,19 +8,19 @@ CREATE TABLE ListeProprietesDUnComposant (idComposant INTEGER, Nom TEXT, ValeurP
 -- Hydraulic commands (IDA 1027), symbols 1290 in ATEPNEU.
 INSERT INTO Composant VALUES
 	(1, 1027, 10, 16000021, 2, 'CMDP', 1, 'Pneumatic Pilot', 1),
-	(2, 1027, 10, 16000022, 2, 'CMDH', 1, 'Hydraulic Pilot', 2),
-	(3, 1027, 10, 16000023, 2, 'CMDME', 1, 'Spring Return', 3),
-	(4, 1027, 10, 16000024, 2, 'CMDE', 1, 'Solenoid', 4),
-	(5, 1027, 10, 16000025, 2, 'CMDMA-2', 1, 'Lever', 5),
-	(6, 1027, 10, 16000026, 2, 'CMDMA-3', 1, 'Three Position Lever', 6),
-	(7, 1027, 10, 16000027, 2, 'CMDME', 2, 'Detent', 7),
-	(8, 1027, 10, 16000028, 2, 'CMDMA', 1, 'Push Button', 8);
+	(2, 1027, 10, 16000022, 1, 'CMDH', 1, 'Hydraulic Pilot', 2),
+	(3, 1027, 10, 16000023, 8, 'CMDME', 1, 'Spring Return', 3),
+	(4, 1027, 10, 16000024, 3, 'CMDE', 1, 'Solenoid', 4),
+	(5, 1027, 10, 16000025, 8, 'CMDMA-2', 1, 'Lever', 5),
+	(6, 1027, 10, 16000026, 8, 'CMDMA-3', 1, 'Three Position Lever', 6),
+	(7, 1027, 10, 16000027, 8, 'CMDME', 2, 'Detent', 7),
+	(8, 1027, 10, 16000028, 8, 'CMDMA', 1, 'Push Button', 8);
 INSERT INTO ListeProprietesDUnComposant VALUES
-	(1, 'CommandeCompatible', '2-CMDE-1'),
-	(2, 'CommandeCompatible', '2-CMDE-1'),
-	(4, 'CommandeCompatible', '2-CMDP-1,2-CMDH-1,2-CMDMA-1'),
-	(5, 'CommandeCompatible', '2-CMDME-2'),
-	(8, 'CommandeCompatible', '2-CMDME-1');
+	(1, 'CommandeCompatible', '3-CMDE-1'),
+	(2, 'CommandeCompatible', '3-CMDE-1'),
+	(4, 'CommandeCompatible', '2-CMDP-1,1-CMDH-1,8-CMDMA-1'),
+	(5, 'CommandeCompatible', '8-CMDME-2'),
+	(8, 'CommandeCompatible', '8-CMDME-1');
 
 -- Hydraulic and pneumatic spools (IDA 1027), symbols 1034 in ATEHYDR.
 INSERT INTO Composant VALUES

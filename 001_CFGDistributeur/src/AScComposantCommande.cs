@@ -1108,9 +1108,10 @@ namespace CFGDistributeur
 			}
 			else
 			{
-				// Empecher tout dessin du composant (pas d'image possible)
+				// Empecher tout dessin du composant (pas d'image possible) : masqué aussi, sous Mono la taille nulle ne tient pas
 				Size = new Size (0,0);
 				FlatStyle = FlatStyle.Flat;
+				Visible = false;
 			}
 			// Blank cells use the Popup style, which sets them apart from real commands.
 			if (bGetSetIsCommandeVierge)
