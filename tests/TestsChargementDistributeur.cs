@@ -28,21 +28,7 @@ namespace Tests
 		public void SansReponseDeLHoteLeControleSignaleLErreurEtPrendSaDescriptionInterne()
 		{
 			bool bMessageFerme = false;
-			Timer pTimer = new Timer();
-			pTimer.Interval = 200;
-			pTimer.Tick += delegate
-			{
-				foreach( Form pFenetre in Application.OpenForms )
-				{
-					if( pFenetre.Modal )
-					{
-						bMessageFerme = true;
-						pFenetre.Close();
-						return;
-					}
-				}
-			};
-			pTimer.Start();
+			Timer pTimer = AScHoteDeTest.FFenetreModale( delegate( Form pFenetre ) { bMessageFerme = true; pFenetre.Close(); } );
 			using( AScHoteDeTest pHote = new AScHoteDeTest( null ) )
 			{
 				pTimer.Stop();

@@ -18,31 +18,11 @@ namespace Tests
 		void FCharger( string szFichier )
 		{
 			Console.SetOut( pVSortie );
-			Timer pTimer = FFenetreModale( delegate( Form pFenetre ) { pFenetre.Close(); } );
+			Timer pTimer = AScHoteDeTest.FFenetreModale( delegate( Form pFenetre ) { pFenetre.Close(); } );
 			pVHote = new AScHoteEditeurDeCourbe( szFichier == null ? null : Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "exemples", szFichier ) );
 			pVHote.Show();
 			AScHoteDeTest.FAttendre();
 			pTimer.Stop();
-		}
-
-		static Timer FFenetreModale( Action<Form> pAction )
-		{
-			Timer pTimer = new Timer();
-			pTimer.Interval = 200;
-			pTimer.Tick += delegate
-			{
-				foreach( Form pFenetre in Application.OpenForms )
-				{
-					if( pFenetre.Modal )
-					{
-						pTimer.Stop();
-						pAction( pFenetre );
-						return;
-					}
-				}
-			};
-			pTimer.Start();
-			return pTimer;
 		}
 
 		AScGraphique pGraphique { get { return AScCommun.pGetSetGraphique; } }
@@ -54,8 +34,7 @@ namespace Tests
 
 		void FSouris( string szMethode, int nX, int nY )
 		{
-			typeof( Control ).GetMethod( szMethode, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( AScCommun.pGetSetPanel,
-				new object[] { new MouseEventArgs( MouseButtons.Left, 1, nX, nY, 0 ) } );
+			AScHoteDeTest.FEvenement( AScCommun.pGetSetPanel, szMethode, new MouseEventArgs( MouseButtons.Left, 1, nX, nY, 0 ) );
 		}
 
 		void FCliquer( string szBouton )
@@ -123,7 +102,7 @@ namespace Tests
 			FCharger( null );
 			FCliquer( "button_ZoomAll" );
 			string szAffiche = null;
-			FFenetreModale( delegate( Form pFenetre )
+			AScHoteDeTest.FFenetreModale( delegate( Form pFenetre )
 			{
 				szAffiche = pFenetre.Controls.Find( "label_XMin", true )[0].Text + ";" + pFenetre.Controls.Find( "label_UniteX", true )[0].Text;
 				pFenetre.Controls.Find( "textBox_XMin", true )[0].Text = szXMin;
@@ -132,7 +111,7 @@ namespace Tests
 				{
 					if( szBouton == "Escape" )
 					{
-						typeof( Control ).GetMethod( "OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( pFenetre, new object[] { new KeyEventArgs( Keys.Escape ) } );
+						AScHoteDeTest.FEvenement( pFenetre, "OnKeyDown", new KeyEventArgs( Keys.Escape ) );
 					}
 					else
 					{

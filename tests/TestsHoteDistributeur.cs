@@ -36,6 +36,52 @@ namespace Tests
 			}
 		}
 
+		// Agit sur la prochaine fenêtre modale ouverte.
+		public static Timer FFenetreModale( Action<Form> pAction )
+		{
+			Timer pTimer = new Timer();
+			pTimer.Interval = 200;
+			pTimer.Tick += delegate
+			{
+				foreach( Form pFenetre in Application.OpenForms )
+				{
+					if( pFenetre.Modal )
+					{
+						pTimer.Stop();
+						pAction( pFenetre );
+						return;
+					}
+				}
+			};
+			pTimer.Start();
+			return pTimer;
+		}
+
+		// Appelle une méthode protégée d'un contrôle, comme le ferait la souris ou le clavier.
+		public static void FEvenement( Control pControle, string szMethode, EventArgs pArguments )
+		{
+			typeof( Control ).GetMethod( szMethode, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance ).Invoke( pControle, new object[] { pArguments } );
+			FAttendre();
+		}
+
+		public static void FClic( Control pControle, int nClics )
+		{
+			FEvenement( pControle, "OnMouseDown", new MouseEventArgs( MouseButtons.Left, nClics, 1, 1, 0 ) );
+		}
+
+		public System.Collections.Generic.List<T> aFComposants<T>( Control pPanel ) where T : AscComposant
+		{
+			System.Collections.Generic.List<T> aListe = new System.Collections.Generic.List<T>();
+			foreach( Control pControle in pPanel.Controls )
+			{
+				if( pControle is T && pControle.Visible && !pControle.IsDisposed )
+				{
+					aListe.Add( ( T )pControle );
+				}
+			}
+			return aListe;
+		}
+
 		public T pFControle<T>( string szNom ) where T : Control
 		{
 			return ( T )pDistributeur.Controls.Find( szNom, true )[0];
