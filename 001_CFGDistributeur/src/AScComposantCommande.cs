@@ -1108,7 +1108,7 @@ namespace CFGDistributeur
 			}
 			else
 			{
-				// Empecher tout dessin du composant (pas d'image possible) : masqué aussi, sous Mono la taille nulle ne tient pas
+				// Empecher tout dessin du composant (pas d'image possible) ; masqué aussi car sous Mono la taille nulle ne tient pas
 				Size = new Size (0,0);
 				FlatStyle = FlatStyle.Flat;
 				Visible = false;
