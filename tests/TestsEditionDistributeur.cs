@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -227,6 +228,11 @@ namespace Tests
 				pHote.pFControle<ComboBox>( "comboBox_Position" ).SelectedIndex = 0;
 				pHote.pFControle<Button>( "button_Apply" ).PerformClick();
 				Assert.Contains( "<PORT emplacement=\"HAUT\" position=\"3\" valeur=\"Z\" numeroConnecteur=\"1\"", pHote.szFDerniereSortie( "APPLY" ) );
+
+				// Reset rebuilds from the applied string: the typed name stays in its box.
+				pHote.pFControle<ComboBox>( "comboBox_Position" ).SelectedIndex = 1;
+				pHote.pFControle<Button>( "button_Reset" ).PerformClick();
+				Assert.Contains( pFPanel( pHote ).Controls.Cast<Control>(), p => p is TextBox && p.Text == "Z" );
 			}
 		}
 	}

@@ -144,7 +144,6 @@ namespace CFGDistributeur
             if (pTiroirCourant != null)
             {
                 tVCoordonneesTiroir = pTiroirCourant.tGetSetCoordonneesDessin;
-                FInitPortParDefaut(nVNumeroPort, pInfoTiroir);
 
                 tVCoordonneesPort = tVCoordonneesTiroir;            // point de coordonné le plus bas à gauche
                 int nLargeurTiroir = pTiroirCourant.tGetSetBBoxComposant.Width;
