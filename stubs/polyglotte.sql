@@ -21,6 +21,8 @@ INSERT INTO Texte VALUES
 	('Spool Selection', 'Spool Selection', 'Choix du tiroir'),
 	('OK', 'OK', 'OK'),
 	('Cancel', 'Cancel', 'Annuler'),
+	('Default', 'Default', 'Par défaut'),
+	('Graphic', 'Graphic', 'Graphique'),
 	('More', 'More', 'Plus'),
 	('Less', 'Less', 'Moins'),
 	('PressionDiffRef', 'Reference Pressure Difference', 'Différence de pression de référence'),

@@ -104,7 +104,7 @@ namespace Tests
 			string szAffiche = null;
 			AScHoteDeTest.FFenetreModale( delegate( Form pFenetre )
 			{
-				szAffiche = pFenetre.Controls.Find( "label_XMin", true )[0].Text + ";" + pFenetre.Controls.Find( "label_UniteX", true )[0].Text;
+				szAffiche = pFenetre.Controls.Find( "label_XMin", true )[0].Text + ";" + pFenetre.Controls.Find( "label_UniteX", true )[0].Text + ";" + pFenetre.Controls.Find( "button_Cancel", true )[0].Text;
 				pFenetre.Controls.Find( "textBox_XMin", true )[0].Text = szXMin;
 				pFenetre.Controls.Find( "textBox_XMax", true )[0].Text = szXMax;
 				foreach( string szBouton in szBoutons.Split( ',' ) )
@@ -120,7 +120,7 @@ namespace Tests
 				}
 			} );
 			FCliquer( "button_Zoom" );
-			Assert.Equal( "-100;%", szAffiche );
+			Assert.Equal( "-100;%;" + AScBDPolyglotte.szFTraduction( "Cancel" ), szAffiche );
 			Assert.Equal( szLimites, szFLimites() );
 		}
 

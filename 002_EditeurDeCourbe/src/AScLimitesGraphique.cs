@@ -48,6 +48,20 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
   {
     InitializeComponent();
     tVCoordonneesGraphique = tCoordonneesGraphique;
+    if (AScBDPolyglotte.bFVerifieLangueOK())
+    {
+      button_OK.Text     = AScBDPolyglotte.szFTraduction("OK");
+      button_Cancel.Text = AScBDPolyglotte.szFTraduction("Cancel");
+      buttonDefaut.Text  = AScBDPolyglotte.szFTraduction("Default");
+      label1.Text        = AScBDPolyglotte.szFTraduction("Graphic");
+    }
+    else
+    {
+      button_OK.Text     = "OK";
+      button_Cancel.Text = "Cancel";
+      buttonDefaut.Text  = "Default";
+      label1.Text        = "Graphic";
+    }
     this.KeyPreview = true;
     this.textBox_XMax.TextChanged += new System.EventHandler(this.textBox_XMax_TextChanged);
     this.textBox_XMin.TextChanged += new System.EventHandler(this.textBox_XMin_TextChanged);
