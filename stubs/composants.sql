@@ -40,8 +40,9 @@ INSERT INTO Composant VALUES
 	(33, 1027, 10, 16130402, 1, 'VDT3-1', 1, 'Pneumatic Spool 3/2 Open', 33),
 	(34, 1027, 10, 16150401, 1, 'VDT5-1', 1, 'Pneumatic Spool 5/2 Parallel', 34),
 	(35, 1027, 10, 16150402, 1, 'VDT5-1', 1, 'Pneumatic Spool 5/2 Crossed', 35),
-	(36, 1027, 10, 16150403, 1, 'VDT5-1', 1, 'Pneumatic Spool 5/3 Closed Centre', 36);
-INSERT INTO ListeProprietesDUnComposant SELECT ID, 'DisplayByDefault', '1' FROM Composant WHERE ID BETWEEN 20 AND 36;
+	(36, 1027, 10, 16150403, 1, 'VDT5-1', 1, 'Pneumatic Spool 5/3 Closed Centre', 36),
+	(37, 1027, 10, 16030502, 1, 'VDT3', 1, 'Spool 3/2 Crossed', 37);
+INSERT INTO ListeProprietesDUnComposant SELECT ID, 'DisplayByDefault', '1' FROM Composant WHERE ID BETWEEN 20 AND 37;
 UPDATE ListeProprietesDUnComposant SET ValeurParDefaut = '0' WHERE Nom = 'DisplayByDefault' AND idComposant IN (24, 28, 31, 36);
 
 -- Proportional commands and spools (IDA 9731).

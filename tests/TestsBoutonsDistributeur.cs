@@ -42,9 +42,13 @@ namespace Tests
 				ComboBox pPosition = pHote.pFControle<ComboBox>( "comboBox_Position" );
 				ComboBox pNbrTiroirs = pHote.pFControle<ComboBox>( "comboBox_NbrTiroirs" );
 				pNbrTiroirs.SelectedIndex = 0;
+				pHote.pFControle<CheckBox>( "checkBox1" ).Checked = true;
 				Assert.Equal( 2, pHote.nFCompter<AScComposantTiroir>() );
 
+				// The rebuild is not sent to the host as provisional XML.
+				int nSortie = pHote.pVSortie.ToString().Length;
 				pHote.pFControle<Button>( "button_Reset" ).PerformClick();
+				Assert.DoesNotContain( "APPLYProvisoire", pHote.pVSortie.ToString().Substring( nSortie ) );
 				Assert.Equal( "3", pNbrTiroirs.Text );
 				Assert.Equal( "2", pPosition.Text );
 				Assert.Equal( 3, pHote.nFCompter<AScComposantTiroir>() );

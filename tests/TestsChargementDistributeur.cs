@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using CFGDistributeur;
@@ -34,9 +35,35 @@ namespace Tests
 				pTimer.Stop();
 				Assert.True( bMessageFerme );
 				Assert.Equal( 2, pHote.nFCompter<AScComposantTiroir>() );
-				Assert.Equal( 4, pHote.nFCompter<TextBox>() );
-				Assert.True( pHote.pFControle<ComboBox>( "comboBox_PositionRepos" ).Visible );
+				Assert.Equal( 3, pHote.nFCompter<TextBox>() );
+				Assert.Contains( pHote.aFComposants<AScComposantTiroir>( pHote.pFControle<Panel>( "panel1" ) ), p => p.szGetSetCodeIDT == "16030502" && !p.bGetSetIsCommandeVierge );
+				Assert.False( pHote.pFControle<ComboBox>( "comboBox_PositionRepos" ).Visible );
 			}
+		}
+
+		[Fact]
+		public void UneBaseDesComposantsInjoignableEstSignalee()
+		{
+			// La base du DSN Composants, écrite par creer_bases.sh à côté de odbc.ini, est mise de côté.
+			string szBase = Path.Combine( Path.GetDirectoryName( Environment.GetEnvironmentVariable( "ODBCINI" ) ), "composants.db" );
+			int nMessages = 0;
+			Timer pListe = null, pCanaux = null;
+			File.Move( szBase, szBase + ".test" );
+			try
+			{
+				pListe = AScHoteDeTest.FFenetreModale( delegate( Form pMessage ) { nMessages++; pMessage.Close(); } );
+				AScAccesBDComposant.aGetListeDesTiroirsPropExistants();
+				pCanaux = AScHoteDeTest.FFenetreModale( delegate( Form pMessage ) { nMessages++; pMessage.Close(); } );
+				AScAccesBDComposant.FMiseAJourCanauxBD( new AScComposantTiroir( "9731", "10", "16020101", "", "", "" ) );
+			}
+			finally
+			{
+				File.Delete( szBase );
+				File.Move( szBase + ".test", szBase );
+				pListe.Stop();
+				pCanaux.Stop();
+			}
+			Assert.Equal( 2, nMessages );
 		}
 	}
 }

@@ -132,6 +132,7 @@ namespace Tests
 			string szSortie = pVSortie.ToString();
 			string szXML = szSortie.Substring( szSortie.LastIndexOf( "APPLY " ) + 6 ).Split( '\n' )[0].Trim();
 			Assert.Contains( "nbrDeCourbes=\"4\"", szXML );
+			Assert.Contains( "nomUniteSettingName=\"LPM\"", szXML );
 			Assert.Equal( szXML, File.ReadAllText( "/tmp/EDC2AS.xml" ).Replace( "\r", "" ).Replace( "\n", "" ) );
 
 			FCliquer( "button_Help" );

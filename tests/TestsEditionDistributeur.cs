@@ -138,6 +138,19 @@ namespace Tests
 				AScComposantCommande pCellule = pFCelluleVierge( pHote, "PARALLELE", pGauche.nGetSetIndexCommande );
 				Assert.Equal( "16010001;16010022;16010023;16030001;", FChoisirCommande( pHote, pCellule, false, false ) );
 				Assert.Equal( "16110001;16310001;", FChoisirCommande( pHote, pCellule, true, false ) );
+
+				// A command selected before More goes with its drawing: nothing stays selected.
+				bool bSelectionPerimee = true;
+				AScHoteDeTest.FFenetreModale( delegate( Form pFenetre )
+				{
+					AScFenetreDesCommandes pFenetreCommandes = ( AScFenetreDesCommandes )pFenetre;
+					AScHoteDeTest.FClic( pHote.aFComposants<AScComposantCommande>( pFenetreCommandes.pGetSetPanel )[0], 1 );
+					( ( Button )pFenetre.Controls.Find( "button_MoreLess", true )[0] ).PerformClick();
+					bSelectionPerimee = pFenetreCommandes.pFGetComposantsSelectionne() != null;
+					( ( Button )pFenetre.Controls.Find( "button_Quit", true )[0] ).PerformClick();
+				} );
+				AScHoteDeTest.FClic( pCellule, 2 );
+				Assert.False( bSelectionPerimee );
 				AScComposantCommande pDroite = pFCommande( pHote, "16010023" );
 				Assert.Equal( "16010001;16010022;16010023;16020001;", FChoisirCommande( pHote, pFCelluleVierge( pHote, "PARALLELE", pDroite.nGetSetIndexCommande ), false, false ) );
 			}
@@ -193,9 +206,20 @@ namespace Tests
 			using( AScHoteDeTest pHote = new AScHoteDeTest( "proportionnel.xml" ) )
 			{
 				string szAffiche = null;
+				bool bErreurMontree = false, bResteOuverte = false;
+				double rPression = pFTiroir( pHote, 2 ).rGetSetPressionDiffRef, rApresErreur = 0;
+				Timer pTimerMessage = null;
 				AScHoteDeTest.FFenetreModale( delegate( Form pFenetre )
 				{
 					szAffiche = pFenetre.Controls.Find( "textBox_PressionDiffRef", true )[0].Text + ";" + pFenetre.Controls.Find( "DebitNominal0", true )[0].Text;
+					// A flow that does not parse is shown, stores nothing and keeps the window open.
+					pFenetre.Controls.Find( "textBox_PressionDiffRef", true )[0].Text = "9";
+					pFenetre.Controls.Find( "DebitNominal0", true )[0].Text = "x";
+					pTimerMessage = AScHoteDeTest.FFenetreModale( delegate( Form pMessage ) { bErreurMontree = true; pMessage.Close(); } );
+					( ( Button )pFenetre.Controls.Find( "button_OK", true )[0] ).PerformClick();
+					bResteOuverte = pFenetre.Visible;
+					rApresErreur = pFTiroir( pHote, 2 ).rGetSetPressionDiffRef;
+
 					pFenetre.Controls.Find( "textBox_PressionDiffRef", true )[0].Text = "4";
 					pFenetre.Controls.Find( "DebitNominal0", true )[0].Text = "90";
 					( ( CheckBox )pFenetre.Controls.Find( "checkBox_OffPosition", true )[0] ).Checked = true;
@@ -203,7 +227,11 @@ namespace Tests
 				} );
 				AScHoteDeTest.FClic( pFTiroir( pHote, 2 ), 1 );
 				pHote.pFControle<Button>( "button_ParamTiroir" ).PerformClick();
+				pTimerMessage.Stop();
 				Assert.Equal( "3.5;60", szAffiche );
+				Assert.True( bErreurMontree );
+				Assert.True( bResteOuverte );
+				Assert.Equal( rPression, rApresErreur );
 
 				pHote.pFControle<ComboBox>( "comboBox_Position" ).SelectedIndex = 0;
 				string szXML = pHote.szFDerniereSortie( "APPLYProvisoire" );

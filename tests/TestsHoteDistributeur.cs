@@ -36,21 +36,25 @@ namespace Tests
 			}
 		}
 
-		// Agit sur la prochaine fenêtre modale ouverte.
+		// Agit sur la prochaine fenêtre modale ouverte, la dernière s'il y en a plusieurs.
 		public static Timer FFenetreModale( Action<Form> pAction )
 		{
 			Timer pTimer = new Timer();
 			pTimer.Interval = 200;
 			pTimer.Tick += delegate
 			{
+				Form pModale = null;
 				foreach( Form pFenetre in Application.OpenForms )
 				{
 					if( pFenetre.Modal )
 					{
-						pTimer.Stop();
-						pAction( pFenetre );
-						return;
+						pModale = pFenetre;
 					}
+				}
+				if( pModale != null )
+				{
+					pTimer.Stop();
+					pAction( pModale );
 				}
 			};
 			pTimer.Start();

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.Globalization;
+using System.Threading;
 using CFGDistributeur;
 using Xunit;
 
@@ -49,6 +51,31 @@ namespace Tests
 
 			Assert.Equal( "4/3/2/HYDRAULIQUE/VDT4;1,0,16000025,GAUCHE,PARALLELE,0,588;2,0,16000023,DROITE,SERIE,3,-250;" +
 				"1,16040401;2,16040402;3,16040403;HAUT,1,A,0;HAUT,3,B,1;BAS,1,P,2;BAS,3,T,3;", szFResume( pRelecture ) );
+
+			// A port name holding "&", "<" or a quote reads back unchanged.
+			AScTraitementsXML pNoms = new AScTraitementsXML();
+			Assert.True( pNoms.bFLectureXML( kszHydraulique.Replace( "valeur=\"T\"", "valeur=\"T&amp;&lt;&quot;\"" ) ) );
+			AScTraitementsXML pNomsRelus = new AScTraitementsXML();
+			Assert.True( pNomsRelus.bFLectureXML( pNoms.szFEcritureXML( "1027", "" ) ) );
+			Assert.Equal( "T&<\"", ( ( AScPort )pNomsRelus.aGetSetParametreDesPorts[3] ).szGetSetNomPort );
+		}
+
+		[Fact]
+		public void LesCanauxDuTiroirChoisiSeLisentQuelleQueSoitLaCulture()
+		{
+			AScComposantTiroir pTiroir = new AScComposantTiroir( "9731", "10", "16020101", "", "", "" );
+			CultureInfo pCulture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo( "de-DE" );
+			try
+			{
+				AScAccesBDComposant.FMiseAJourCanauxBD( pTiroir );
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = pCulture;
+			}
+			Assert.Equal( 500.0, pTiroir.rGetSetPressionDiffRef );
+			Assert.Equal( 0.00133, ( ( AScCanalTiroir )pTiroir.aGetSetParametreDesCanaux[0] ).nGetSetDebitNominal );
 		}
 	}
 }

@@ -54,8 +54,8 @@ namespace CFGDistributeur
 		// dans la Base de Données, suivant le type concerne
 		public static int nFNombreComposantsDisponibleBD (int nTypeComposant)
 		{
-			// Stays 0 when the type is unknown, the connection fails or the query throws, since
-			// every exception is swallowed.
+			// Stays 0 when the type is unknown, the connection fails or the query throws; the
+			// error is then shown to the user.
 			int nNbrComposants = 0;
 			string szRequete = "";
 			// Cas de commande
@@ -98,8 +98,9 @@ namespace CFGDistributeur
 				pLecteur.Close();
 				pRequete.Connection.Close();
 			}
-			catch 
+			catch (Exception Ex)
 			{
+				MessageBox.Show(Ex.Message);
 			}
 			finally
 			{
@@ -241,8 +242,8 @@ namespace CFGDistributeur
 			}
 			catch (OdbcException Ex)
 			{
-				// The messages are gathered but never shown or rethrown, so on an ODBC error the
-				// caller gets whatever rows were read before the failure.
+				// The messages are gathered and shown; the caller still gets whatever rows were
+				// read before the failure.
 				String szErreurs = "";
 				for (int i = 0; i < Ex.Errors.Count; i++)
 				{
@@ -251,6 +252,7 @@ namespace CFGDistributeur
 					"Source: " + Ex.Errors[i].Source + "\n" +
 					"SQL: " + Ex.Errors[i].SQLState + "\n";
 				}
+				MessageBox.Show(szErreurs);
 			}
 			finally
 			{
@@ -299,8 +301,8 @@ namespace CFGDistributeur
 			try
 			{
 				OdbcCommand pRequete = new OdbcCommand (szRequete);
-				// int.Parse throws on a non-numeric IDT; the empty catch then skips the channel
-				// update without any message.
+				// int.Parse throws on a non-numeric IDT; the catch then skips the channel update
+				// and shows the error.
 				pRequete.Parameters.Add("@IDT", OdbcType.Int).Value = int.Parse(szCodeIDT.Trim());
 				pRequete.Connection = pConnexionBD;
 				pConnexionBD.Open();
@@ -321,8 +323,9 @@ namespace CFGDistributeur
 				AScTraitementsXML pTraitementsXML = new AScTraitementsXML();
 				pTraitementsXML.FInitCanauxTiroir(pTiroir, szValeurParDefaut);
 			}
-			catch 
+			catch (Exception Ex)
 			{
+				MessageBox.Show(Ex.Message);
 			}
 			finally
 			{

@@ -170,6 +170,11 @@ namespace CFGDistributeur
 				}
 				catch 
 				{
+					// A failed load leaves the language refused and the table empty, so the texts
+					// fall back to English and the next bFSetLangue loads again.
+					aVTexteATraduire.Clear();
+					aVTexteTraduit.Clear();
+					bVLangueOK = false;
 				}
 				finally
 				{

@@ -572,14 +572,13 @@ public class AscComposant : Button
 			{
 				// Le composant etait selectionné (blanc) il faut donc le rendre noir
 				FSetSelectionComposant(false);
-				bVCompoSelectionne = false;
+				bGetSetIsSelectionnee = false;
 			}
 			else
 			{
 				FSetSelectionComposant(true);
 				// Goes through the property, not the field, so that drag-drop is switched on and
-				// the drag handlers are attached. The unselect branch sets only the field and
-				// leaves them attached.
+				// the drag handlers are attached. The unselect branch detaches them the same way.
 				bGetSetIsSelectionnee = true;
 
 	
@@ -650,10 +649,9 @@ public class AscComposant : Button
 					szVIDF     = clTempTiroir.szGetSetCodeIDF;
 					szVIDT      = clTempTiroir.szGetSetCodeIDT;
 					szVNomSymbole = clTempTiroir.szGetSetNomSymbole;
-					// Clearing both images forces FChargerImageEMF to reload the newly chosen
+					// Releasing both images forces FChargerImageEMF to reload the newly chosen
 					// symbol.
-					tVImageEMF      = null;
-					tVImageThumbnail = null;
+					FDisposeImage();
 					// il faut indiquer a FChargerImageEMF que nous ne sommes plus en état de commande vierge
 					bVIsCommandeVierge = false;
 
@@ -707,8 +705,7 @@ public class AscComposant : Button
 					szVIDF     = clTempCommande.szGetSetCodeIDF;
 					szVIDT      = clTempCommande.szGetSetCodeIDT;
 					szVNomSymbole = clTempCommande.szGetSetNomSymbole;
-					tVImageEMF      = null;
-					tVImageThumbnail = null;
+					FDisposeImage();
 
 					// Cas où l'on a rentré une nouvelle commande on indique qu'il faut ajouter un connecteur
 					// Cas où la commande existait déjà on n'a juste a sa mettre a jour

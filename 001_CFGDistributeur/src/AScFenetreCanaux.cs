@@ -333,6 +333,14 @@ namespace CFGDistributeur
 		{
 			try
 			{
+				// Every box is parsed before anything is stored, so a value that does not parse
+				// changes nothing.
+				Double.Parse(textBox_PressionDiffRef.Text);
+				for (int cpt=0; cpt < ListeTextBoxDebit.Count;++cpt)
+				{
+					Double.Parse(((TextBox)ListeTextBoxDebit[cpt]).Text);
+				}
+
 				//mise a jour du Pression diff Ref
 				pVTiroir.rGetSetPressionDiffRef = Double.Parse(textBox_PressionDiffRef.Text);
 				// A zero conversion factor would divide to infinity, so 12.34 is stored instead to
@@ -373,12 +381,13 @@ namespace CFGDistributeur
 					proxy.FSetOffPosition(pVTiroir.nGetSetNumeroTiroir,checkBox_OffPosition.Checked);
 				}
 			}
-			catch
+			catch (Exception Ex)
 			{
-				
+				// A value that does not parse is shown to the user, and the window stays open
+				// to correct it.
+				MessageBox.Show(this, Ex.Message);
+				return;
 			}
-			// Any parse error ends the try block early, so values already written are kept and
-			// later ones are not. The window closes either way.
 			this.Close();			
 		}
 

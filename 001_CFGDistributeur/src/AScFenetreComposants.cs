@@ -125,7 +125,7 @@ namespace CFGDistributeur
 			// 
 			// AScFenetreComposants
 			// 
-			this.AcceptButton = this.button_Quit;
+			this.AcceptButton = this.button_Apply;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.button_Quit;
 			this.ClientSize = new System.Drawing.Size(730, 453);

@@ -412,8 +412,8 @@ namespace CFGDistributeur
 		}
 
 		/// <summary>
-		/// Relies on both lists having the same length; the lists are not cleared here, so calling
-		/// this again disposes the same controls again.
+		/// Relies on both lists having the same length; both are emptied once their controls are
+		/// disposed, so only the drawings of the new display are kept.
 		/// </summary>
 		public override void InitAffichageComposant()
 		{
@@ -422,6 +422,8 @@ namespace CFGDistributeur
 				((AScComposantCommande)aVListeCommandesDisponible[i]).Dispose();
 				((Label)aVListeLabelCommandes[i]).Dispose();
 			}
+			aVListeCommandesDisponible.Clear();
+			aVListeLabelCommandes.Clear();
 		}
 	}
 }

@@ -158,6 +158,7 @@ namespace CFGDistributeur
 			{
 				((AScComposantTiroir)aVListeTiroirDisponible[i]).Dispose();
 			}
+			aVListeTiroirDisponible.Clear();
 		}
 	}
 }

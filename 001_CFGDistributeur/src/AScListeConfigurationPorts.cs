@@ -231,9 +231,9 @@ namespace CFGDistributeur
 						{
 							string szAttributTrouve = xmlTexte.GetAttribute(kszName );
 							// A LIB element with any other name makes the whole library return
-							// null rather than an empty list.
+							// the list read so far rather than its layouts.
 							if (szAttributTrouve != kszTitre)
-								return null;
+								return listeTmp;
 							break;
 						}
 

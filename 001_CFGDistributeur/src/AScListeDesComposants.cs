@@ -196,13 +196,18 @@ namespace CFGDistributeur
             else
             {
                 // The compatible entries are matched against "atelier-famille-comportement" keys
-                // built from the non-proportional cache, even when bTypeProportionnel is true.
+                // built from the cache of the requested kind, loaded above.
                 ArrayList aVListeCompatible = AScCompatibiliteCommandeBD.getCommandesCompatiblesBD(szIDT, szCompatibilite);
 
                 if (aVListeCommandesDisponibles.Count == 0)
                 {
                     aListe = AScAccesBDComposant.aGetListeDesCommandesExistantes();
                     aVListeCommandesDisponibles = (ArrayList)aListe.Clone();
+                }
+                ArrayList aVListeCommandes = aVListeCommandesDisponibles;
+                if (bTypeProportionnel == true)
+                {
+                    aVListeCommandes = aVListeCommandesDisponiblesProp;
                 }
 
                 // A command is added once per matching compatible entry, so repeated entries give
@@ -212,9 +217,9 @@ namespace CFGDistributeur
                     String szCompatible = (String)aVListeCompatible[j];
                     String szCompatibiliteCommande = "";
 
-                    for (int i = 0; i < aVListeCommandesDisponibles.Count; i++)
+                    for (int i = 0; i < aVListeCommandes.Count; i++)
                     {
-                        AScComposantPourListe composantCourant = (AScComposantPourListe)aVListeCommandesDisponibles[i];
+                        AScComposantPourListe composantCourant = (AScComposantPourListe)aVListeCommandes[i];
 
                         szCompatibiliteCommande = composantCourant.szGetSetIDAtelier + "-" +
                                                   composantCourant.szGetSetIDFamilleISO + "-" +

@@ -85,9 +85,10 @@ namespace CFGDistributeur
                 pVFenetreAffichage.Invalidate();
             }
 
+            // The Graphics belongs to the paint event, which disposes it; only the reference is
+            // dropped here.
             if (pVGraphique != null)
             {
-                pVGraphique.Dispose();
                 pVGraphique = null;
             }
         }

@@ -39,9 +39,10 @@ namespace CFGDistributeur
                 this.pVFenetreAffichage.Paint -= new PaintEventHandler(this.PanelOnPaint);
                 this.pVFenetreAffichage.Invalidate();
             }
+            // The Graphics belongs to the paint event, which disposes it; only the reference is
+            // dropped here.
             if (this.pVGraphique != null)
             {
-                this.pVGraphique.Dispose();
                 this.pVGraphique = null;
             }
         }
@@ -86,6 +87,7 @@ namespace CFGDistributeur
                 this.pVGraphique.DrawLine(pnCrayon,
                     this.tVDebutTrait.X + nAddX, this.nVLimiteHAUTETiroirCourant - nIntervalle + nAddY, this.tVFinTrait.X + nAddX, this.nVLimiteHAUTETiroirCourant+ nAddY);
             }
+            pnCrayon.Dispose();
         }
     }
 }

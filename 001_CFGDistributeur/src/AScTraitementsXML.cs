@@ -527,10 +527,9 @@ namespace CFGDistributeur
 
 			if(szChaineXML == "")
 			{
-				// An empty input loads kszChaineXMLProp2, a four-port proportional valve with two
-				// spools; kszChaineXMLParDefaut and kszChaineXMLProp are never used as fallback
-				// here.
-				szChaineXML = kszChaineXMLProp2;
+				// An empty input loads kszChaineXMLParDefaut, the default three-port hydraulic
+				// valve with two spools.
+				szChaineXML = kszChaineXMLParDefaut;
 			}
 
 			// Fragment parsing as XmlNodeType.Element with an empty context; the declaration and
@@ -1055,9 +1054,8 @@ namespace CFGDistributeur
 		//***********************************************************************************************
 		private string WriteAttributeString(string szNomElement, string szValeur)
 		{
-			// The value is inserted without escaping; a value holding a quote, "<" or "&" yields
-			// XML that bFLectureXML cannot read.
-			return szNomElement+TagEgaleEntier+szValeur+TagFinEgale+TagEspace;
+			// The value is escaped, so a quote, "<" or "&" reads back unchanged in bFLectureXML.
+			return szNomElement+TagEgaleEntier+System.Security.SecurityElement.Escape(szValeur)+TagFinEgale+TagEspace;
 		}
 
 
@@ -1071,6 +1069,9 @@ namespace CFGDistributeur
 		//***********************************************************************************************
 		public void FInitCanauxTiroir(AScComposantTiroir poTiroir, string szParamXML)
 		{
+			NumberFormatInfo myFormat = new NumberFormatInfo();
+			myFormat.NumberDecimalSeparator = ".";
+
 			// Réinitialiser les variables du tiroir
 			poTiroir.nGetSetNbrDeCanaux = 0;
 			// Conversion factors reset to 1.0 rather than 0 so that a tiroir without an XML
@@ -1093,10 +1094,9 @@ namespace CFGDistributeur
 
 				szValeur = szFRechercheDansXML(ref szParamXML,
 					kszPressionDiffRef);
-				// Parsed with the current culture, unlike bFLectureXML which forces "." as the
-				// decimal separator; on a culture using "," a value like "500.0" parses
-				// differently or fails.
-				poTiroir.rGetSetPressionDiffRef = Double.Parse(szValeur);
+				// Parsed with "." as the decimal separator, as in bFLectureXML, whatever the
+				// culture.
+				poTiroir.rGetSetPressionDiffRef = Double.Parse(szValeur, myFormat);
 
 				// Units and conversion factors come from the static values last set while reading
 				// a proportional TIROIR in bFLectureXML, not from szParamXML; the result depends
@@ -1106,14 +1106,17 @@ namespace CFGDistributeur
 				poTiroir.szGetSetUniteDebit = AScAccesBDComposant.szGetSetUniteDebit;
 				poTiroir.rGetSetConversionDebit = AScAccesBDComposant.rGetSetConversionDebit;
 
-				// When the tiroir has no list yet, the new list is local only and the channels
-				// built below are not stored on the tiroir.
+				// When the tiroir has no list yet, a new one is given to it, so the channels built
+				// below are stored on the tiroir.
 				ArrayList pParametreCanaux = poTiroir.aGetSetParametreDesCanaux;
 				
 				if(pParametreCanaux != null)
 					pParametreCanaux.Clear();
 				else
+				{
 					pParametreCanaux = new ArrayList();
+					poTiroir.aGetSetParametreDesCanaux = pParametreCanaux;
+				}
 
 
 				// Créer la liste des canaux du distributeur à partir du fichier XML
@@ -1137,8 +1140,8 @@ namespace CFGDistributeur
 					pCanal.szGetSetTypeCanal = szValeur;
 		
 					szValeur = szFRechercheDansXML(ref szParamXML, kszDebitNominal);
-					// Current culture parse, same caveat as the reference pressure above.
-					pCanal.nGetSetDebitNominal = Double.Parse(szValeur);
+					// "." decimal separator, as for the reference pressure above.
+					pCanal.nGetSetDebitNominal = Double.Parse(szValeur, myFormat);
 
 					pCanal.nGetSetNumeroTiroir = poTiroir.nGetSetNumeroTiroir;
 

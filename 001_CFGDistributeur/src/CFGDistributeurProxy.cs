@@ -2224,8 +2224,10 @@ namespace CFGDistributeur
 		private void button_Reset_Click(object sender, System.EventArgs e)
 		{
 			// Reset rebuilds from the last applied string, or from the string loaded at start if
-			// Apply was never pressed.
+			// Apply was never pressed. bVPremiereInit is raised first, as at load, so the rebuild
+			// is not sent to the host as provisional XML.
 			szVChaineXML = szVAncienneChaineXML;
+			bVPremiereInit = true;
 			FResetDistributeurAvecXML();
 			
           
@@ -2659,8 +2661,8 @@ namespace CFGDistributeur
 				n++;
 			}
 
-			// Reached only after all 30 polls have run.
-			if( n == 30 )
+			// Reached only when no string arrived in all 30 polls.
+			if( szVChaineXML == "" )
 			{
 				//Erreur
 				System.Windows.Forms.MessageBox.Show( this.ParentForm, "Data transfer Error" );

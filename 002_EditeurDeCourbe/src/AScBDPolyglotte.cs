@@ -133,7 +133,7 @@ namespace EditeurDeCourbe
 		
 		/// <summary>
 		/// Loads only while the table is empty, so a second call does nothing; an error part way
-		/// through keeps the rows already read.
+		/// through empties the table and refuses the language.
 		/// </summary>
 		public static void FChargementTableDeTraduction()
 			{
@@ -176,6 +176,11 @@ namespace EditeurDeCourbe
 					}
 					catch
 					{
+						// A failed load leaves the language refused and the table empty, so the
+						// texts fall back to English and the next bFSetLangue loads again.
+						aVTexteATraduire.Clear();
+						aVTexteTraduit.Clear();
+						bVLangueOK = false;
 					}
 					finally
 					{

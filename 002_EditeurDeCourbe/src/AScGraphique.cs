@@ -607,9 +607,9 @@ namespace EditeurDeCourbe
             // On colle tout cela à l'écran.
 
             pea.Graphics.DrawImage(tbmpBackBuffer, 0, 0);
-            // The bitmap is disposed before the Graphics created from it.
-            tbmpBackBuffer.Dispose();
+            // The Graphics is disposed before the bitmap it draws on.
             tGfx.Dispose();
+            tbmpBackBuffer.Dispose();
         }
 
         // Méthodes accessoires.

@@ -633,6 +633,9 @@ namespace EditeurDeCourbe
 				MessageBox.Show("Path Directory Invalid : "+szPathFichierXML);
 				return "";
 			}
+			// The writer is closed even when a write throws, so the file is not left open.
+			try
+			{
 			tw.Formatting = System.Xml.Formatting.Indented;
 			tw.WriteStartDocument(false); 
 			tw.WriteComment("Automation Studio");
@@ -645,12 +648,11 @@ namespace EditeurDeCourbe
 				// "true". It must be a valid XML name, or the writer throws.
 				if (szValidite != "")
 					tw.WriteAttributeString(szValidite,kszTrue);
-				// nomUniteSettingName is read but never written, so it is lost on a save and
-				// reload.
 				tw.WriteAttributeString(kszNbrDeCourbes,nVNbrDeCourbes.ToString(nfiNumberFormat));
 				tw.WriteAttributeString(kszLangue,szVLangue);
 				tw.WriteAttributeString(kszCheminCourant,szCheminCourant);
 				tw.WriteAttributeString(kszSettingName,szVSettingName);
+				tw.WriteAttributeString(kszNomUniteSettingName,szVNomUniteSettingName);
 				if (bVReadOnly == true)
 				{
 					tw.WriteAttributeString(kszParameterReadOnly,kszTrue);
@@ -722,7 +724,11 @@ namespace EditeurDeCourbe
             // The writer must be flushed and closed before the file is reopened below, or the read
             // can see incomplete content.
             tw.Flush();
+			}
+			finally
+			{
             tw.Close();
+			}
 			
 			//Méthode pour lire le fichier en un string
 			try
