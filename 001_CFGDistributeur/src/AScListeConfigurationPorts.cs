@@ -230,8 +230,8 @@ namespace CFGDistributeur
 						case kszLIB :
 						{
 							string szAttributTrouve = xmlTexte.GetAttribute(kszName );
-							// A LIB element with any other name makes the whole library return
-							// the list read so far rather than its layouts.
+							// A LIB element with any other name ends the read and returns the
+							// layouts found so far, an empty list when it comes first.
 							if (szAttributTrouve != kszTitre)
 								return listeTmp;
 							break;
