@@ -46,8 +46,8 @@ namespace CFGDistributeur
 				pVBar.Size    = new Size(300, 15);	
 				// With a 400 x 90 panel the bar sits at (100, 60), a quarter across and two thirds
 				// down.
-				pVBar.Location   = new Point((int)(pFenetreAffichageProgressBar.Width  /4), 
-											 (int)(2 * pFenetreAffichageProgressBar.Height /3));
+				pVBar.Location   = new Point(pFenetreAffichageProgressBar.Width  /4, 
+											 2 * pFenetreAffichageProgressBar.Height /3);
 			}
 		}
 		// Méthode qui rend le nombre de composants de type commande ou tiroir
@@ -267,23 +267,19 @@ namespace CFGDistributeur
 		}
 		public static ArrayList aGetListeDesCommandesExistantes()
 		{
-			ArrayList aListeComposants = AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knCOMMANDE);		
-			return aListeComposants;
+			return AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knCOMMANDE);
 		}
 		public static ArrayList aGetListeDesCommandesPropExistantes()
 		{
-			ArrayList aListeComposants = AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knCOMMANDE_PROP);		
-			return aListeComposants;
+			return AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knCOMMANDE_PROP);
 		}
 		public static ArrayList aGetListeDesTiroirsExistants()
 		{
-			ArrayList aListeComposants = AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knTIROIR);	
-			return aListeComposants;
+			return AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knTIROIR);
 		}
 		public static ArrayList aGetListeDesTiroirsPropExistants()
 		{
-			ArrayList aListeComposants = AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knTIROIR_PROP);	
-			return aListeComposants;
+			return AScAccesBDComposant.aFListeComposantsDisponibleBD (AScAccesBDComposant.knTIROIR_PROP);
 		}
 
 		// En cas de tiroir proportionnel, ce traitement mettra à jour les canaux

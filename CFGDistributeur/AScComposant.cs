@@ -498,17 +498,16 @@ public class AscComposant : Button
 	// Méthode gérant les clics souris (simple, double, clic droit pour le DragDrop) sur le composant
 	private void FGestionDesClicks(object obj, MouseEventArgs ea)
 	{
-		MouseEventArgs eay = ea;
 		// A double click takes priority over the button test. A right double click opens the part
 		// dialog and does not start a drag.
-		if(eay.Clicks == 2)
+		if(ea.Clicks == 2)
 		{
 			FDoubleClick();
 		}
 		else
 		{
 			// clic droit
-			if(eay.Button == System.Windows.Forms.MouseButtons.Right)
+			if(ea.Button == System.Windows.Forms.MouseButtons.Right)
 			{
 				if(bVCompoSelectionne == false)
 				{
@@ -550,7 +549,7 @@ public class AscComposant : Button
 		if(pVFenetreRoot != null)
 		{
 			// la reinitialisation des composants n'a pas lieu d'etre si on ne veut créer la commande
-			// que pour l'AScListedesComposants (dans ce cas c'est le flag bVComposantCreePourAffichage qui le precise)
+			// que pour l'AScListeDesComposants (dans ce cas c'est le flag bVComposantCreePourAffichage qui le precise)
 			if(bVComposantCreePourAffichage == false)
 			{
 				// On renvoi sur le root pour dire que le composant a été sélectionné dans le cas où on n'est pas en mode Multiple 

@@ -186,8 +186,7 @@ namespace CFGDistributeur
 			}
 			try 
 			{
-				int nNbrPort = int.Parse(szSection);
-				return nNbrPort;
+				return int.Parse(szSection);
 			}
 			catch 
 			{

@@ -156,7 +156,7 @@ namespace CFGDistributeur
 
                 // Integer arithmetic: position 3 on a 40-pixel-high spool gives 3 * 40 / 4 = 30
                 // pixels.
-                tVCoordonneesPort.X = tVCoordonneesPort.X + (int)(nVPosition * nHauteurTiroir/4);// ajouter offSet
+                tVCoordonneesPort.X = tVCoordonneesPort.X + nVPosition * nHauteurTiroir/4;// ajouter offSet
                 int nlongueurMini = (int)(knLongueurTrait * rVEchelleDessin);
                 int nLargeurTextBox = (int)(knTextBoxWidth * rVEchelleDessin);
                 int nHauteurTextBox = (int)(knTextBoxHeight * rVEchelleDessin);

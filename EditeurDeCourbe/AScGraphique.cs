@@ -188,8 +188,7 @@ namespace EditeurDeCourbe
             {
                 // Integer division: for an odd width or height, the centre rounds down by half a
                 // pixel.
-                Point aux = new Point(tVCoordonneesReference.X + nVLargeurGraphique / 2, tVCoordonneesReference.Y + nVHauteurGraphique / 2);
-                return aux;
+                return new Point(tVCoordonneesReference.X + nVLargeurGraphique / 2, tVCoordonneesReference.Y + nVHauteurGraphique / 2);
             }
         }
 
@@ -197,8 +196,7 @@ namespace EditeurDeCourbe
         {
             get
             {
-                Rectangle aux = new Rectangle(tVCoordonneesReference, new Size(nVLargeurGraphique, nVHauteurGraphique));
-                return aux;
+                return new Rectangle(tVCoordonneesReference, new Size(nVLargeurGraphique, nVHauteurGraphique));
             }
         }
 
@@ -305,13 +303,13 @@ namespace EditeurDeCourbe
 
             // The sum is checked as a Double before any cast to Int32. A far zoom or a huge value
             // could otherwise overflow the cast. Out of range results are pinned to knEntierMax or
-            // knEntierMin (the same 200000000 bound) so lines stay drawable.
-            if (rValeurEssai > 200000000)
+            // knEntierMin so lines stay drawable.
+            if (rValeurEssai > knEntierMax)
             {
                 nValeur = knEntierMax;
             }
 
-            else if (rValeurEssai < -200000000)
+            else if (rValeurEssai < knEntierMin)
             {
                 nValeur = knEntierMin;
             }
@@ -335,12 +333,12 @@ namespace EditeurDeCourbe
             Double rValeurEssai = tVCoordonneesReference.Y + tVCoordonneesAxes0.Y - rValeur * rVReelleY;
 
             // Same overflow guard as on X, applied before the cast.
-            if (rValeurEssai > 200000000)
+            if (rValeurEssai > knEntierMax)
             {
                 nValeur = knEntierMax;
             }
 
-            else if (rValeurEssai < -200000000)
+            else if (rValeurEssai < knEntierMin)
             {
                 nValeur = knEntierMin;
             }
@@ -358,16 +356,14 @@ namespace EditeurDeCourbe
             // This is the inverse of nFConvertReelleToPixelX. rVPixelX is real units per pixel,
             // while rVReelleX is pixels per real unit. The two must stay reciprocal or a round
             // trip drifts.
-            Double rValeur = (nValeur - (tVCoordonneesReference.X + tVCoordonneesAxes0.X)) * rVPixelX;
-            return rValeur;
+            return (nValeur - (tVCoordonneesReference.X + tVCoordonneesAxes0.X)) * rVPixelX;
         }
 
         public Double rFConvertPixelToReelleY(Int32 nValeur)
         {
             // The sign is inverted as in nFConvertReelleToPixelY: a pixel above the X axis gives a
             // positive value.
-            Double rValeur = (tVCoordonneesReference.Y + tVCoordonneesAxes0.Y - nValeur) * rVPixelY;
-            return rValeur;
+            return (tVCoordonneesReference.Y + tVCoordonneesAxes0.Y - nValeur) * rVPixelY;
         }
 
         // Méthode qui va servir à dessiner le quadrillage sur le panel graphique.
@@ -383,7 +379,7 @@ namespace EditeurDeCourbe
             Rectangle viewRect = new Rectangle(tVCoordonneesReference, new Size(nVLargeurGraphique, nVHauteurGraphique));
             tGfx.FillRectangle(tBrushCouleurFondGrille, viewRect);
 
-            Pen tPenCouleurGrille = new Pen(AScCommun.pGetSetCouleurGrille, (Single)AScCommun.pGetSetEpaisseurGrille);
+            Pen tPenCouleurGrille = new Pen(AScCommun.pGetSetCouleurGrille, AScCommun.pGetSetEpaisseurGrille);
 
             // On se retrouve avec 20 horizontales.
 
@@ -409,7 +405,7 @@ namespace EditeurDeCourbe
 
             // Les axes x et y.
 
-            Pen tPenCouleurAxes = new Pen(AScCommun.pGetSetCouleurAxes, (Single)AScCommun.pGetSetEpaisseurAxes);
+            Pen tPenCouleurAxes = new Pen(AScCommun.pGetSetCouleurAxes, AScCommun.pGetSetEpaisseurAxes);
 
             // axe des y.
 
@@ -444,7 +440,7 @@ namespace EditeurDeCourbe
 
             // Création des polices à utiliser.
 
-            Font tFonteQuadrillage = new Font(AScCommun.pGetSetPoliceTexte, (Single)AScCommun.pGetSetHauteurTexte);
+            Font tFonteQuadrillage = new Font(AScCommun.pGetSetPoliceTexte, AScCommun.pGetSetHauteurTexte);
 
             // Les pinceaux pour toutes les couleurs des textes.
 
@@ -489,7 +485,7 @@ namespace EditeurDeCourbe
             }
 
             // Dessin des initiales des unités sur X et Y chacune à leur place.
-            Font tFonteUnite = new Font(AScCommun.pGetSetPoliceUnite, (Single)AScCommun.pGetSetHauteurUnite, FontStyle.Bold);
+            Font tFonteUnite = new Font(AScCommun.pGetSetPoliceUnite, AScCommun.pGetSetHauteurUnite, FontStyle.Bold);
             SolidBrush tBrushUniteUtilisee = new SolidBrush(AScCommun.pGetSetCouleurTexte);
 
             tGfx.DrawString(szVNomUniteX,
@@ -616,7 +612,7 @@ namespace EditeurDeCourbe
         private Int32 nFArrondiSignificatif(Double rValeur)
         {
             // déterminer le pas de la grille.
-            Double rValeurCalcul = (Double)(rValeur / 20);
+            Double rValeurCalcul = rValeur / 20;
             Int32 nArrondi = 0;
 
             // A zero range would never get a nonzero integer part and would loop forever, so it

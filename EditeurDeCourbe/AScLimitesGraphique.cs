@@ -588,7 +588,7 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
   {
     // Escape is treated like Cancel so the caller never sees a validation left over from an
     // earlier OK.
-    if ((int)e.KeyCode == (int)Keys.Escape)
+    if (e.KeyCode == Keys.Escape)
     {
       bVEtatValidation = false;
       this.Close();

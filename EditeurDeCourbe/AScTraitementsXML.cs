@@ -595,8 +595,7 @@ namespace EditeurDeCourbe
 		///Correspondance Int -> Couleurs
 		private Color dwFTraitementCouleur(int couleur)
 		{
-			Color CouleurTemporaire2,CouleurTemporaire1;
-			CouleurTemporaire1 = Color.FromArgb(couleur);
+			Color CouleurTemporaire1 = Color.FromArgb(couleur);
 			byte R = CouleurTemporaire1.R;
 			byte G = CouleurTemporaire1.G;
 			byte B = CouleurTemporaire1.B;
@@ -604,8 +603,7 @@ namespace EditeurDeCourbe
 			// Builds the colour with red and blue swapped and alpha forced to 255, so the file's
 			// integer is read with red in the low byte. Example: 255 (0x0000FF) becomes opaque
 			// red, and -16777216 (0xFF000000) becomes opaque black.
-			CouleurTemporaire2 = Color.FromArgb(A,B,G,R);
-			return CouleurTemporaire2;
+			return Color.FromArgb(A,B,G,R);
 		}
 		#endregion
 
