@@ -44,9 +44,9 @@ namespace CFGDistributeur
 		private string szVTypeCanal = "";
 		
 		/// <summary>
-		/// Holds a double despite the n prefix; the nominal flow of the channel.
+		/// The nominal flow of the channel.
 		/// </summary>
-		public double nGetSetDebitNominal
+		public double rGetSetDebitNominal
 		{
 			set{rVDebitNominal = value;}
 			get {return rVDebitNominal;}

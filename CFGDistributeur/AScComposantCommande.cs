@@ -575,7 +575,7 @@ namespace CFGDistributeur
 			CFGDistributeurProxy pFenetreCFG = (CFGDistributeurProxy)pGetSetFenetreRoot;
 			if (pFenetreCFG != null)
 			{
-				AScComposantTiroir pTiroir	= pFenetreCFG.nGetTiroirCourant;
+				AScComposantTiroir pTiroir	= pFenetreCFG.pGetTiroirCourant;
 				// Despite the names, Droit holds the body's left edge X and Gauche its right edge
 				// X; Basse is the top Y and Haute the bottom Y.
 				int nPositionTireoirDroit	= pTiroir.tGetSetCoordonneesDessin.X;

@@ -2,7 +2,7 @@ using System;
 
 namespace CFGDistributeur {
 	/// <summary>
-	/// Description résumée de AScListeComposantsPourListe.
+	/// Description résumée de AScComposantPourListe.
 	/// </summary>
 	public class AScComposantPourListe {
 		private string szVIDA				= "";

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace CFGDistributeur
 {
 	/// <summary>
-	/// Description résumée de ScFenetreCanaux.
+	/// Description résumée de AScFenetreCanaux.
 	/// </summary>
 	public class AScFenetreCanaux : System.Windows.Forms.Form
 	{
@@ -23,7 +23,7 @@ namespace CFGDistributeur
 		private System.Windows.Forms.Panel panel1;
 
 		private const int knEspacementDebitNominaux = 30;
-		private const int knNnrMaxPort=10;
+		private const int knNbrMaxPort=10;
 		private ArrayList ListeTextBoxDebit = new ArrayList();
 		private System.Drawing.Image pVImageTiroir = null ;	//Image en mémoire du tiroir.
 		private int nVOffPosition = 0;
@@ -95,7 +95,7 @@ namespace CFGDistributeur
 						boiteTexte.Size = new System.Drawing.Size(nLongueurTBoxDebit, 20);
 						// The stored flow is multiplied by the conversion factor for display;
 						// button_OK_Click divides by the same factor when saving.
-						boiteTexte.Text = (pVCanal.nGetSetDebitNominal * pTiroir.rGetSetConversionDebit).ToString() ;
+						boiteTexte.Text = (pVCanal.rGetSetDebitNominal * pTiroir.rGetSetConversionDebit).ToString() ;
 						//on aligne le texte a droite dans la boite de texte.
 						boiteTexte.TextAlign = HorizontalAlignment.Right;
 						// The Tag carries the channel so that OK can write the parsed value back
@@ -119,7 +119,7 @@ namespace CFGDistributeur
 		
 						//une fois que la boite de texte est créée, on cree un label a droite
 						//on se positionne a droite de la zone de texte pour placer le label
-						pPositionTBDerniereInseree.X = (pPositionTBDerniereInseree.X + (boiteTexte.Size.Width + knNnrMaxPort));
+						pPositionTBDerniereInseree.X = (pPositionTBDerniereInseree.X + (boiteTexte.Size.Width + knNbrMaxPort));
 						Label pVLabel1 = new Label();
 						pVLabel1.Location = pPositionTBDerniereInseree;
 						pVLabel1.Size = new System.Drawing.Size (knEspacementDebitNominaux, 24);
@@ -275,7 +275,7 @@ namespace CFGDistributeur
 			{
 				// Index 0 and counts above 10 fall outside aNbrGrilleTiroir, so the grid size
 				// stays at 1 for those counts.
-				if ((nVNbrPorts > 0) && (nVNbrPorts <= knNnrMaxPort))
+				if ((nVNbrPorts > 0) && (nVNbrPorts <= knNbrMaxPort))
 				{
 					nTailleGrille = aNbrGrilleTiroir[nVNbrPorts];	//nombre de cases de la grille
 				}
@@ -359,16 +359,16 @@ namespace CFGDistributeur
 				//mise a jour des debits nominaux.
 				for (int cpt=0; cpt < ListeTextBoxDebit.Count;++cpt)
 				{
-					((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).nGetSetDebitNominal = Double.Parse(((TextBox)ListeTextBoxDebit[cpt]).Text);
+					((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).rGetSetDebitNominal = Double.Parse(((TextBox)ListeTextBoxDebit[cpt]).Text);
 					// Each box's value is converted back the same way as the pressure, with the
 					// same zero factor guard.
 					if (pVTiroir.rGetSetConversionDebit == 0)
 					{
-						((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).nGetSetDebitNominal = 12.34;//pour montre le problème
+						((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).rGetSetDebitNominal = 12.34;//pour montre le problème
 					}
 					else
 					{
-						((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).nGetSetDebitNominal /= pVTiroir.rGetSetConversionDebit;
+						((AScCanalTiroir)((TextBox)ListeTextBoxDebit[cpt]).Tag).rGetSetDebitNominal /= pVTiroir.rGetSetConversionDebit;
 					}
 				}
 

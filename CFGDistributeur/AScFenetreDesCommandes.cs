@@ -149,12 +149,12 @@ namespace CFGDistributeur
 			//Création et affichage des composantPneumatiques.
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
-				if (pComposantSpeedy.szGetSetIDFamilleISO == kszCODE_PNEUMATIQUE)
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
+				if (pComposantTrouve.szGetSetIDFamilleISO == kszCODE_PNEUMATIQUE)
 				{
-					FCreationCommande(pComposantSpeedy);
-					aListeCmdTmpPneu.Add(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
+					aListeCmdTmpPneu.Add(pComposantTrouve);
 				}
 			}
 
@@ -165,12 +165,12 @@ namespace CFGDistributeur
 			//Hydraulique
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
-				if (pComposantSpeedy.szGetSetIDFamilleISO == kszCODE_HYDRAULIQUE )
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
+				if (pComposantTrouve.szGetSetIDFamilleISO == kszCODE_HYDRAULIQUE )
 				{
-					FCreationCommande(pComposantSpeedy);
-					aListeCmdTmpHydr.Add(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
+					aListeCmdTmpHydr.Add(pComposantTrouve);
 				}
 			}
 
@@ -179,12 +179,12 @@ namespace CFGDistributeur
 			//Electrique
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
-				if (pComposantSpeedy.szGetSetIDFamilleISO == kszCODE_ELECTRIQUE)
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
+				if (pComposantTrouve.szGetSetIDFamilleISO == kszCODE_ELECTRIQUE)
 				{
-					FCreationCommande(pComposantSpeedy);
-					aListeCmdTmpElect.Add(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
+					aListeCmdTmpElect.Add(pComposantTrouve);
 				}
 			}
 
@@ -193,12 +193,12 @@ namespace CFGDistributeur
 			//Mecanique
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
-				if (pComposantSpeedy.szGetSetIDFamilleISO == kszCODE_MECANIQUE )
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
+				if (pComposantTrouve.szGetSetIDFamilleISO == kszCODE_MECANIQUE )
 				{
-					FCreationCommande(pComposantSpeedy);
-					aListeCmdTmpMec.Add(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
+					aListeCmdTmpMec.Add(pComposantTrouve);
 				}
 			}
 			nVPositionX +=nVLargeurColonne;
@@ -206,14 +206,14 @@ namespace CFGDistributeur
 			//Manuelle
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
-				if (pComposantSpeedy.szGetSetIDFamilleISO == kszCODE_MANUELLE )
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
+				if (pComposantTrouve.szGetSetIDFamilleISO == kszCODE_MANUELLE )
 				{
-					FCreationCommande(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
 					// Manual and unknown-family commands are added to the mechanical list; these
 					// lists are only filled here, so this does not change the drawing.
-					aListeCmdTmpMec.Add(pComposantSpeedy);
+					aListeCmdTmpMec.Add(pComposantTrouve);
 				}
 			}
 
@@ -222,18 +222,18 @@ namespace CFGDistributeur
 			//Divers
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
-				pComposantSpeedy.szGetSetEmplacement = szEmplacement;
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
+				pComposantTrouve.szGetSetEmplacement = szEmplacement;
 				// Catch-all column: any family code not named above, including an empty one, is
 				// drawn here.
-				if (pComposantSpeedy.szGetSetIDFamilleISO != kszCODE_PNEUMATIQUE &&
-					pComposantSpeedy.szGetSetIDFamilleISO != kszCODE_HYDRAULIQUE &&
-					pComposantSpeedy.szGetSetIDFamilleISO != kszCODE_ELECTRIQUE &&
-					pComposantSpeedy.szGetSetIDFamilleISO != kszCODE_MECANIQUE &&
-					pComposantSpeedy.szGetSetIDFamilleISO != kszCODE_MANUELLE)
+				if (pComposantTrouve.szGetSetIDFamilleISO != kszCODE_PNEUMATIQUE &&
+					pComposantTrouve.szGetSetIDFamilleISO != kszCODE_HYDRAULIQUE &&
+					pComposantTrouve.szGetSetIDFamilleISO != kszCODE_ELECTRIQUE &&
+					pComposantTrouve.szGetSetIDFamilleISO != kszCODE_MECANIQUE &&
+					pComposantTrouve.szGetSetIDFamilleISO != kszCODE_MANUELLE)
 				{
-					FCreationCommande(pComposantSpeedy);
-					aListeCmdTmpMec.Add(pComposantSpeedy);
+					FCreationCommande(pComposantTrouve);
+					aListeCmdTmpMec.Add(pComposantTrouve);
 				}
 			}
 		}
@@ -258,25 +258,25 @@ namespace CFGDistributeur
 		/// </summary>
 		private System.Drawing.Size FCreationCommande(AScComposantPourListe pComposantTrouve)
 		{
-			AScComposantCommande ComposantSpeedy = new AScComposantCommande(pComposantTrouve.szGetSetIDA, pComposantTrouve.szGetSetIDF, 
+			AScComposantCommande pComposantCommande = new AScComposantCommande(pComposantTrouve.szGetSetIDA, pComposantTrouve.szGetSetIDF, 
 																			pComposantTrouve.szGetSetIDT, pComposantTrouve.szGetSetIDASymbole,
 																			pComposantTrouve.szGetSetIDFSymbole, pComposantTrouve.szGetSetIDTSymbole);
-			ComposantSpeedy.pGetSetFenetreRoot = this;
-			ComposantSpeedy.bGetSetCreePourAffichageSeul = true;
-			ComposantSpeedy.rGetSetEchelleDessin = 1.0f;
-			ComposantSpeedy.szGetSetEmplacement = pComposantTrouve.szGetSetEmplacement; 
+			pComposantCommande.pGetSetFenetreRoot = this;
+			pComposantCommande.bGetSetCreePourAffichageSeul = true;
+			pComposantCommande.rGetSetEchelleDessin = 1.0f;
+			pComposantCommande.szGetSetEmplacement = pComposantTrouve.szGetSetEmplacement; 
 			// The image must be loaded before the position and label are set, because the
 			// proportional label offset reads the image bounding box.
-			ComposantSpeedy.FChargerImageEMF(null);
-			ComposantSpeedy.tGetSetCoordonneesDessin = new Point(nVPositionX, nVPositionY);
+			pComposantCommande.FChargerImageEMF(null);
+			pComposantCommande.tGetSetCoordonneesDessin = new Point(nVPositionX, nVPositionY);
 			Point pLabelPosition;
 			// Proportional commands put the label 10 pixels under the image; the others use a
 			// fixed 30 pixel offset and stack 80 pixels apart in one column.
 			if (bVCommandeProp)
-				pLabelPosition = new Point(ComposantSpeedy.tGetSetCoordonneesDessin.X, ComposantSpeedy.tGetSetCoordonneesDessin.Y + ComposantSpeedy.tGetSetBBoxImage.Height +10);
+				pLabelPosition = new Point(pComposantCommande.tGetSetCoordonneesDessin.X, pComposantCommande.tGetSetCoordonneesDessin.Y + pComposantCommande.tGetSetBBoxImage.Height +10);
 			else 
-				pLabelPosition = new Point(ComposantSpeedy.tGetSetCoordonneesDessin.X, ComposantSpeedy.tGetSetCoordonneesDessin.Y + knDebutTexteY);
-			ComposantSpeedy.FDessiner(pGetSetPanel);
+				pLabelPosition = new Point(pComposantCommande.tGetSetCoordonneesDessin.X, pComposantCommande.tGetSetCoordonneesDessin.Y + knDebutTexteY);
+			pComposantCommande.FDessiner(pGetSetPanel);
 			//Ajout du label correspondant au composant cree
 			System.Windows.Forms.Label LabelTexte = new Label();
 			LabelTexte.Text = pComposantTrouve.szGetSetNomComposant;
@@ -287,11 +287,11 @@ namespace CFGDistributeur
 			LabelTexte.Visible = true;
 			// The two lists are added in step; InitAffichageComposant disposes them by the same
 			// index.
-			aVListeCommandesDisponible.Add(ComposantSpeedy);
+			aVListeCommandesDisponible.Add(pComposantCommande);
 			aVListeLabelCommandes.Add(LabelTexte);
 			if (!bVCommandeProp)
                 nVPositionY += knHauteurComposant;
-			return new Size(ComposantSpeedy.tGetSetBBoxImage.Width, ComposantSpeedy.tGetSetBBoxImage.Height + knHauteurtexte);
+			return new Size(pComposantCommande.tGetSetBBoxImage.Width, pComposantCommande.tGetSetBBoxImage.Height + knHauteurtexte);
 		}
 
 
@@ -327,14 +327,14 @@ namespace CFGDistributeur
 
 			for (int i = 0; i < nNbr; i++)
 			{
-				AScComposantPourListe pComposantSpeedy = (AScComposantPourListe)aVListeCommande[i];
+				AScComposantPourListe pComposantTrouve = (AScComposantPourListe)aVListeCommande[i];
 
 				int nID = 0;
 				try
 				{
 					// A type ID that is not an integer stays 0, which is in no range below, so
 					// that command is never shown.
-					nID = int.Parse(pComposantSpeedy.szGetSetIDT);
+					nID = int.Parse(pComposantTrouve.szGetSetIDT);
 				}
 				catch
 				{}
@@ -347,8 +347,8 @@ namespace CFGDistributeur
 					{
 						if ((nID < 16040000 && nID >= 16030000) || (nID < 16020000 && nID >= 16000000))
 						{
-							pComposantSpeedy.szGetSetEmplacement = szVEmplacement;
-							sCmd = FCreationCommande(pComposantSpeedy);
+							pComposantTrouve.szGetSetEmplacement = szVEmplacement;
+							sCmd = FCreationCommande(pComposantTrouve);
 							nVPositionX +=nVLargeurColonne;
 						}
 					}
@@ -356,8 +356,8 @@ namespace CFGDistributeur
 					{
 						if ((nID < 16400000 && nID >= 16300000) || (nID < 16200000 && nID >= 16100000))
 						{
-							pComposantSpeedy.szGetSetEmplacement = szVEmplacement;
-							sCmd = FCreationCommande(pComposantSpeedy);
+							pComposantTrouve.szGetSetEmplacement = szVEmplacement;
+							sCmd = FCreationCommande(pComposantTrouve);
 							nVPositionX +=nVLargeurColonne;
 						}
 					}
@@ -369,8 +369,8 @@ namespace CFGDistributeur
 					{
 						if ((nID < 16030000 && nID >= 16020000) || (nID < 16020000 && nID >= 16000000))
 						{
-							pComposantSpeedy.szGetSetEmplacement = szVEmplacement;
-							sCmd = FCreationCommande(pComposantSpeedy);
+							pComposantTrouve.szGetSetEmplacement = szVEmplacement;
+							sCmd = FCreationCommande(pComposantTrouve);
 							nVPositionX +=nVLargeurColonne;
 						}
 					}
@@ -378,8 +378,8 @@ namespace CFGDistributeur
 					{
 						if ((nID < 16300000 && nID >= 16200000) || (nID < 16200000 && nID >= 16100000) )
 						{
-							pComposantSpeedy.szGetSetEmplacement = szVEmplacement;
-							sCmd = FCreationCommande(pComposantSpeedy);
+							pComposantTrouve.szGetSetEmplacement = szVEmplacement;
+							sCmd = FCreationCommande(pComposantTrouve);
 							nVPositionX +=nVLargeurColonne;
 						}
 					}

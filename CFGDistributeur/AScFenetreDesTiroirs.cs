@@ -108,13 +108,13 @@ namespace CFGDistributeur
 				AScComposantPourListe ComposantTrouve = (AScComposantPourListe)aVListeTiroir[i];
 				if (ComposantTrouve.bGetSetAffichageParDefaut || !bGetSetbIsBoutonMoreVisible)
 				{
-					AScComposantTiroir ComposantSpeedy = new AScComposantTiroir(ComposantTrouve.szGetSetIDA, ComposantTrouve.szGetSetIDF, 
+					AScComposantTiroir pComposantTiroir = new AScComposantTiroir(ComposantTrouve.szGetSetIDA, ComposantTrouve.szGetSetIDF, 
 																				ComposantTrouve.szGetSetIDT, ComposantTrouve.szGetSetIDASymbole, 
 																				ComposantTrouve.szGetSetIDFSymbole, ComposantTrouve.szGetSetIDTSymbole);
-					ComposantSpeedy.pGetSetFenetreRoot = this;
-					ComposantSpeedy.bGetSetCreePourAffichageSeul = true;
-					ComposantSpeedy.rGetSetEchelleDessin = 1.0f;
-					ComposantSpeedy.FChargerImageEMF(pVInfoTiroir);
+					pComposantTiroir.pGetSetFenetreRoot = this;
+					pComposantTiroir.bGetSetCreePourAffichageSeul = true;
+					pComposantTiroir.rGetSetEchelleDessin = 1.0f;
+					pComposantTiroir.FChargerImageEMF(pVInfoTiroir);
 					// The grid pitch is taken from the first spool drawn, so every spool is
 					// assumed to be no larger than that one.
 					if (bFirst)
@@ -122,13 +122,13 @@ namespace CFGDistributeur
 						bFirst				= false;
 						Panel cadre			= pGetSetPanel;
 						nLargeurZoneDessin	= cadre.Width;
-						nLargeurTiroir		= ComposantSpeedy.tGetSetBBoxComposant.Width+knEspaceX;
-						nHauteurTiroir		= ComposantSpeedy.tGetSetBBoxComposant.Height+knEspaceY;
+						nLargeurTiroir		= pComposantTiroir.tGetSetBBoxComposant.Width+knEspaceX;
+						nHauteurTiroir		= pComposantTiroir.tGetSetBBoxComposant.Height+knEspaceY;
 					}
-					ComposantSpeedy.tGetSetCoordonneesDessin = new Point(nPositionX, nPositionY);
-					ComposantSpeedy.FDessiner(pGetSetPanel);
+					pComposantTiroir.tGetSetCoordonneesDessin = new Point(nPositionX, nPositionY);
+					pComposantTiroir.FDessiner(pGetSetPanel);
 
-					aVListeTiroirDisponible.Add(ComposantSpeedy);
+					aVListeTiroirDisponible.Add(pComposantTiroir);
 					nPositionX +=nLargeurTiroir;
 					// Wraps to a new row when the next cell would pass the right edge, e.g. width
 					// 500 with pitch 120 wraps once X exceeds 390.

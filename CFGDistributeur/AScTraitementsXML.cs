@@ -690,7 +690,7 @@ namespace CFGDistributeur
 							canal.nGetSetGrilleHorizontale = int.Parse(textReader.GetAttribute(kszGrilleHorizontale));
 							canal.nGetSetGrilleVerticale = int.Parse(textReader.GetAttribute(kszGrilleVerticale));
 							canal.szGetSetTypeCanal = textReader.GetAttribute(kszTypeCanal);
-							canal.nGetSetDebitNominal = Double.Parse(textReader.GetAttribute(kszDebitNominal), myFormat);
+							canal.rGetSetDebitNominal = Double.Parse(textReader.GetAttribute(kszDebitNominal), myFormat);
 
 							// A CANAL is attached to the tiroir with the same position number, so
 							// its TIROIR must appear earlier in the document; a channel whose
@@ -961,7 +961,7 @@ namespace CFGDistributeur
 							szChaine += WriteAttributeString(kszGrilleHorizontale, pCanal.nGetSetGrilleHorizontale.ToString());
 							szChaine += WriteAttributeString(kszGrilleVerticale, pCanal.nGetSetGrilleVerticale.ToString());
 							szChaine += WriteAttributeString(kszTypeCanal, pCanal.szGetSetTypeCanal);
-							szChaine += WriteAttributeString(kszDebitNominal, pCanal.nGetSetDebitNominal.ToString(currentCulture));
+							szChaine += WriteAttributeString(kszDebitNominal, pCanal.rGetSetDebitNominal.ToString(currentCulture));
 							szChaine += WriteEndElement("");
 						}
 					}
@@ -1127,7 +1127,7 @@ namespace CFGDistributeur
 
 					//<CANAL index="1" grilleHorizontale="1" grilleVerticale="3" type="P" debitNominal="0.00133" /> 
 
-					szValeur = szFRechercheDansXML(ref szParamXML, "index");
+					szValeur = szFRechercheDansXML(ref szParamXML, kszIndexCanal);
 					pCanal.nGetSetIndexCanal = int.Parse(szValeur);
 
 					szValeur = szFRechercheDansXML(ref szParamXML, kszGrilleHorizontale);
@@ -1141,7 +1141,7 @@ namespace CFGDistributeur
 		
 					szValeur = szFRechercheDansXML(ref szParamXML, kszDebitNominal);
 					// "." decimal separator, as for the reference pressure above.
-					pCanal.nGetSetDebitNominal = Double.Parse(szValeur, myFormat);
+					pCanal.rGetSetDebitNominal = Double.Parse(szValeur, myFormat);
 
 					pCanal.nGetSetNumeroTiroir = poTiroir.nGetSetNumeroTiroir;
 

@@ -1495,7 +1495,7 @@ namespace CFGDistributeur
 			int nDeltaH = 0;
 
 			//Test pour éviter les plantages si le "tiroir" est invalide
-			if( ( ( AScComposantTiroir )aVListeTiroirs[0] != null ) )
+			if( aVListeTiroirs[0] != null )
 			{
 				// The anchors are raised by half the height of the first spool image. For example,
 				// a height of 60 lifts them 30 pixels, so the commands attach at mid-height.
@@ -1509,7 +1509,7 @@ namespace CFGDistributeur
 			//Mise à jour des coordonnées du dessin des tiroirs
 			for( int nNumCalque = 0; nNumCalque < aVListeTiroirs.Count; nNumCalque ++ )
 			{
-				if( ( ( AScComposantTiroir )aVListeTiroirs[nNumCalque] != null ) )
+				if( aVListeTiroirs[nNumCalque] != null )
 				{
 					Point tDrawingPoint = ( ( AScComposantTiroir )aVListeTiroirs[nNumCalque] ).tGetSetCoordonneesDessin;
 					tDrawingPoint.X -= nDelta;
@@ -2324,7 +2324,7 @@ namespace CFGDistributeur
 			// Always recreated with the current anchors, spool height and scale. The old drawing
 			// is disposed first. bVProportionnel is set last, because
 			// FSuppressionTraitsProportionnel resets it to false.
-			pVProportionnel = new AScProportionnel( tVPositionTiroirGauche, tVPositionTiroirDroit, nVHauteurTiroir, ( double )rVEchelleDessin );
+			pVProportionnel = new AScProportionnel( tVPositionTiroirGauche, tVPositionTiroirDroit, nVHauteurTiroir, rVEchelleDessin );
 			pVProportionnel.nGetSetOffPosition = nVOffPosition;
 			pVProportionnel.nSetTraitPositionOff = nVTraitsPositionOFF;
 			pVProportionnel.nSetNbrTiroir = nVNbrDeTiroirs;
@@ -2390,7 +2390,7 @@ namespace CFGDistributeur
 
 
 		//Méthode pour récupérer le tiroir courant
-		public AScComposantTiroir nGetTiroirCourant
+		public AScComposantTiroir pGetTiroirCourant
 		{
 			get
 			{
@@ -2590,7 +2590,7 @@ namespace CFGDistributeur
 					pFenetreCanaux.ShowDialog();
 				}//End if bGetSetIsSelectionnee
 			}
-		}//End of Call class AscFenetreCanaux to modify canals tiroirs
+		}//End of Call class AScFenetreCanaux to modify canals tiroirs
 
 
 		//Méthode pour positionner la zone de repos

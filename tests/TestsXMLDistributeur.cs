@@ -75,7 +75,7 @@ namespace Tests
 				Thread.CurrentThread.CurrentCulture = pCulture;
 			}
 			Assert.Equal( 500.0, pTiroir.rGetSetPressionDiffRef );
-			Assert.Equal( 0.00133, ( ( AScCanalTiroir )pTiroir.aGetSetParametreDesCanaux[0] ).nGetSetDebitNominal );
+			Assert.Equal( 0.00133, ( ( AScCanalTiroir )pTiroir.aGetSetParametreDesCanaux[0] ).rGetSetDebitNominal );
 		}
 	}
 }
