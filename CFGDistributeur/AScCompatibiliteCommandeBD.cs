@@ -60,17 +60,16 @@ namespace CFGDistributeur
             aVListeCompatibiliteCodee.Clear();
 
             // Cette ligne en cas d'absence de compatibilité
-            string szC = "";
             // When nothing matches, the caller gets a list holding a single empty string, not an
             // empty list.
-            aVListeCompatibiliteCodee.Add(szC);
+            aVListeCompatibiliteCodee.Add("");
 
             // The database is queried only while the cache is empty and no earlier load has
             // failed. Once a load returns false, it is never retried, and every later call uses
             // the fixed table.
             if ((aVListeDesCompatibiliteCommandesBD.Count == 0) && (bVBDCorrecte == true))
             {
-                bVBDCorrecte = aGetListeDesCompatibiliteDesCommandes();
+                bVBDCorrecte = bGetListeDesCompatibiliteDesCommandes();
             }
 
             if (bVBDCorrecte == true)
@@ -102,8 +101,7 @@ namespace CFGDistributeur
 
                 for (int ii = 0; ii < aszListeDesCommandesCompatibles.Length; ii++)
                 {
-                    string sz = aszListeDesCommandesCompatibles[ii];
-                    aVListeCompatibiliteCodee.Add(sz);
+                    aVListeCompatibiliteCodee.Add(aszListeDesCommandesCompatibles[ii]);
                 }
 
                 return aVListeCompatibiliteCodee;
@@ -117,7 +115,7 @@ namespace CFGDistributeur
         //
         // Retourne false si on est dans l'incapacité d'aller lire les données dans la 
         // base de données
-        public static bool aGetListeDesCompatibiliteDesCommandes()
+        public static bool bGetListeDesCompatibiliteDesCommandes()
         {
 
             // The result is true only if at least one row was read. An empty result set counts as
@@ -147,8 +145,6 @@ namespace CFGDistributeur
                     int nIDT = 0;
                     string szCompatibilite = "";
 
-                    int count = myReader.FieldCount;
-
                     if (myReader.IsDBNull(0) == false)
                     {
                         // A NULL column stays 0. GetInt32 throws if the column is not an integer
@@ -171,8 +167,7 @@ namespace CFGDistributeur
 
                     ArrayList aCompatibilite = aFConvertirChaineEnListe(szCompatibilite);
 
-                    tCommande e = new tCommande(nIDA, nIDF, nIDT, aCompatibilite);
-                    aVListeDesCompatibiliteCommandesBD.Add(e);
+                    aVListeDesCompatibiliteCommandesBD.Add(new tCommande(nIDA, nIDF, nIDT, aCompatibilite));
                     bRetour = true;
                 }
 

@@ -235,7 +235,7 @@ namespace CFGDistributeur
 		/// </summary>
 		public override void FMiseAJourTiroir ()
 		{
-			// Writes the current channel list back to the database after a symbol update.
+			// Reloads the spool's channels from the database after a symbol update.
 			AScAccesBDComposant.FMiseAJourCanauxBD(this);
 		}
 

@@ -79,8 +79,8 @@ namespace CFGDistributeur
                 aListe = aVListeTiroirsDisponiblesProp;
             }
 
-            int nNbComposantsProp = aListe.Count;
-            for (int i = 0; i < nNbComposantsProp; i++)
+            int nNbComposants = aListe.Count;
+            for (int i = 0; i < nNbComposants; i++)
             {
                 AScComposantPourListe composantCourant = (AScComposantPourListe)aListe[i];
                 if (composantCourant.szGetSetIDF == szIDF && composantCourant.szGetSetIDT == szIDT)
@@ -183,13 +183,11 @@ namespace CFGDistributeur
                 {
                     if (bTypeProportionnel == false)
                     {
-                        AScComposantPourListe composantCourant = (AScComposantPourListe)aVListeCommandesDisponibles[i];
-                        aVListeTrouvee.Add(composantCourant); 
+                        aVListeTrouvee.Add(aVListeCommandesDisponibles[i]);
                     }
                     else
                     {
-                        AScComposantPourListe composantCourant = (AScComposantPourListe)aVListeCommandesDisponiblesProp[i];
-                        aVListeTrouvee.Add(composantCourant); 
+                        aVListeTrouvee.Add(aVListeCommandesDisponiblesProp[i]);
                     }
                 }
             }

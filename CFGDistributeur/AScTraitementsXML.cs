@@ -724,8 +724,8 @@ namespace CFGDistributeur
 		{
 			// Numbers are written with "." as decimal separator so that bFLectureXML, which parses
 			// with the same separator, can read them back whatever the user's culture.
-			NumberFormatInfo currentCulture = new NumberFormatInfo();
-			currentCulture.NumberDecimalSeparator = ".";
+			NumberFormatInfo myFormat = new NumberFormatInfo();
+			myFormat.NumberDecimalSeparator = ".";
 
 			string szChaine = "";
 			
@@ -741,9 +741,9 @@ namespace CFGDistributeur
 			if(szValidite != "")
 				szChaine += WriteAttributeString(szValidite, kszTrue);
 
-			szChaine += WriteAttributeString(kszNbrDePort,			nVNbrDePorts.ToString(currentCulture));
-			szChaine += WriteAttributeString(kszNbrDeTiroirs,		nVNbrDeTiroirs.ToString(currentCulture));
-			szChaine += WriteAttributeString(kszPositionInitiale,	nVPositionInitiale.ToString(currentCulture));
+			szChaine += WriteAttributeString(kszNbrDePort,			nVNbrDePorts.ToString(myFormat));
+			szChaine += WriteAttributeString(kszNbrDeTiroirs,		nVNbrDeTiroirs.ToString(myFormat));
+			szChaine += WriteAttributeString(kszPositionInitiale,	nVPositionInitiale.ToString(myFormat));
 			if(bVProportionnel)
 				szChaine += WriteAttributeString(kszProportionnel,		kszTrue);
 			else
@@ -769,8 +769,8 @@ namespace CFGDistributeur
 												kszHydraulique);
 			}
 
-			szChaine += WriteAttributeString(kszCoordPort1X,		nVCoordonneesPort1X.ToString(currentCulture));
-			szChaine += WriteAttributeString(kszCoordPort1Y,		nVCoordonneesPort1Y.ToString(currentCulture));
+			szChaine += WriteAttributeString(kszCoordPort1X,		nVCoordonneesPort1X.ToString(myFormat));
+			szChaine += WriteAttributeString(kszCoordPort1Y,		nVCoordonneesPort1Y.ToString(myFormat));
 			szChaine += WriteAttributeString(kszLangue,				szVLangue);
 
 			// The proportional extras are driven by szCodeGlobalAtelier, not by szVLibrairie; the
@@ -800,7 +800,7 @@ namespace CFGDistributeur
 					szChaine += WriteAttributeString(kszInitCourbesTiroirs, kszFalse);
 				}
 
-				szChaine += WriteAttributeString(kszOffPosition,		nVOffPosition.ToString(currentCulture));
+				szChaine += WriteAttributeString(kszOffPosition,		nVOffPosition.ToString(myFormat));
 				szChaine += WriteAttributeString(kszOffPositionProp,	nVDessinerTraitProp.ToString());
 			}
 
@@ -815,10 +815,10 @@ namespace CFGDistributeur
 				szChaine += WriteStartElement(kszCOMMANDE);
 
 				szChaine += WriteAttributeString(kszIndex,
-					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetIndexCommande.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetIndexCommande.ToString(myFormat));
 
 				szChaine += WriteAttributeString(kszIndexParent,
-					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetIndexCommandeParente.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetIndexCommandeParente.ToString(myFormat));
 
 				string szIDCMD;
 				szIDCMD = ((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetIDFamilleISO;
@@ -839,10 +839,10 @@ namespace CFGDistributeur
 				}
 
 				szChaine += WriteAttributeString(kszIDFCommande,
-					((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetCodeIDF.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetCodeIDF.ToString(myFormat));
 
 				szChaine += WriteAttributeString(kszIDTCommande,
-					((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetCodeIDT.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetCodeIDT.ToString(myFormat));
 
 				// The symbol is written empty and the symbol name goes into commentaire instead; a
 				// reload therefore puts the old symbol into szGetSetCommentaire, not
@@ -856,10 +856,10 @@ namespace CFGDistributeur
 					((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetTypeLiaison);
 
 				szChaine += WriteAttributeString(kszCoordonneeX,
-					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetCoordonneeX.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetCoordonneeX.ToString(myFormat));
 
 				szChaine += WriteAttributeString(kszCoordonneeY,
-					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetCoordonneeY.ToString(currentCulture));
+					((AScComposantCommande)aVParametreDesCommandes[i]).nGetSetCoordonneeY.ToString(myFormat));
 
 				szChaine += WriteAttributeString(kszCommentaire,		((AScComposantCommande)aVParametreDesCommandes[i]).szGetSetNomSymbole);
 				// key and tag names are always written empty, so values read from the file are not
@@ -879,7 +879,7 @@ namespace CFGDistributeur
 
 				szChaine += WriteStartElement(kszTIROIR);
 				szChaine += WriteAttributeString(kszPosition,
-					oTiroir.nGetSetNumeroTiroir.ToString(currentCulture));
+					oTiroir.nGetSetNumeroTiroir.ToString(myFormat));
 
 				// Every spool is written with the code passed in, not the idA it was read with.
 				szChaine += WriteAttributeString(kszIDATiroir,			szCodeGlobalAtelier);
@@ -904,19 +904,19 @@ namespace CFGDistributeur
 												oTiroir.nGetSetNbrDeCanaux.ToString());
 
 					szChaine += WriteAttributeString(kszPressionDiffRef,
-												oTiroir.rGetSetPressionDiffRef.ToString(currentCulture));
+												oTiroir.rGetSetPressionDiffRef.ToString(myFormat));
 
 					szChaine += WriteAttributeString(kszUnitePression,
 												oTiroir.szGetSetUnitePression);
 
 					szChaine += WriteAttributeString(kszConversionPression,
-												oTiroir.rGetSetConversionPression.ToString(currentCulture));
+												oTiroir.rGetSetConversionPression.ToString(myFormat));
 
 					szChaine += WriteAttributeString(kszUniteDebit,
 												oTiroir.szGetSetUniteDebit);
 
 					szChaine += WriteAttributeString(kszConversionDebit,
-												oTiroir.rGetSetConversionDebit.ToString(currentCulture));
+												oTiroir.rGetSetConversionDebit.ToString(myFormat));
 				}
 
 				szChaine += WriteEndElement("");
@@ -929,13 +929,13 @@ namespace CFGDistributeur
 				szChaine += WriteAttributeString(kszEmplacementPort,
 					((AScPort)aVParametreDesPorts[i]).szGetSetEmplacementPort);
 				szChaine += WriteAttributeString(kszPositionPort,
-					((AScPort)aVParametreDesPorts[i]).nGetSetPositionPort.ToString(currentCulture));
+					((AScPort)aVParametreDesPorts[i]).nGetSetPositionPort.ToString(myFormat));
 
 				szChaine += WriteAttributeString(kszNomPort,
 					((AScPort)aVParametreDesPorts[i]).szGetSetNomPort);
 
 				szChaine += WriteAttributeString(kszNumeroPort,
-					((AScPort)aVParametreDesPorts[i]).nGetSetNumeroPort.ToString(currentCulture));
+					((AScPort)aVParametreDesPorts[i]).nGetSetNumeroPort.ToString(myFormat));
 
 				szChaine += WriteEndElement("");
 			}
@@ -961,7 +961,7 @@ namespace CFGDistributeur
 							szChaine += WriteAttributeString(kszGrilleHorizontale, pCanal.nGetSetGrilleHorizontale.ToString());
 							szChaine += WriteAttributeString(kszGrilleVerticale, pCanal.nGetSetGrilleVerticale.ToString());
 							szChaine += WriteAttributeString(kszTypeCanal, pCanal.szGetSetTypeCanal);
-							szChaine += WriteAttributeString(kszDebitNominal, pCanal.rGetSetDebitNominal.ToString(currentCulture));
+							szChaine += WriteAttributeString(kszDebitNominal, pCanal.rGetSetDebitNominal.ToString(myFormat));
 							szChaine += WriteEndElement("");
 						}
 					}
@@ -1166,19 +1166,18 @@ namespace CFGDistributeur
 			// Matches the name followed by =" anywhere in the remaining text, so a name that is
 			// the suffix of another (for example "index" inside "indexParent") matches the first
 			// occurrence in reading order, not necessarily the intended attribute.
-			int szIndexRecherche = szChaine.IndexOf(szNomEtiquetteXML+TagEgaleEntier);
-			string szTag = TagEgaleEntier;
+			int nIndexRecherche = szChaine.IndexOf(szNomEtiquetteXML+TagEgaleEntier);
 
 			// Consumes the text up to and including the opening quote of the found attribute, so
 			// the next search starts after it; this is what lets repeated calls for "index",
 			// "grilleHorizontale" and so on step through successive CANAL elements in document
 			// order. Callers must ask for attributes in the order they appear in the string.
-			szChaine = szChaine.Remove(0, szIndexRecherche+szNomEtiquetteXML.Length+szTag.Length);
+			szChaine = szChaine.Remove(0, nIndexRecherche+szNomEtiquetteXML.Length+TagEgaleEntier.Length);
 
 			// The value ends at the next double quote; values containing an escaped quote are cut
 			// at that point.
-			szIndexRecherche = szChaine.IndexOf(TagFinEgale);
-			return szChaine.Substring(0, szIndexRecherche);
+			nIndexRecherche = szChaine.IndexOf(TagFinEgale);
+			return szChaine.Substring(0, nIndexRecherche);
 		}
 
 

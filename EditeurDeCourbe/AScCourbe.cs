@@ -18,7 +18,7 @@ namespace EditeurDeCourbe
 	public class AScCourbe
 	{
 		/// <summary>
-		/// nVNbrPoints is a separate counter that rFAjouterPoint never updates, so it can differ
+		/// nVNbrPoints is a separate counter that FAjouterPoint never updates, so it can differ
 		/// from the number of stored points.
 		/// </summary>
 		public int nVNbrPoints =0;
@@ -54,14 +54,14 @@ namespace EditeurDeCourbe
 		/// An index past the end returns 0.0 rather than throwing; a negative index is passed to
 		/// ArrayList, which throws.
 		/// </summary>
-		public double nGetPointX(int index)
+		public double rGetPointX(int index)
 			{
 				if (index<aVPointX.Count)
 					return ((double)aVPointX[index]);
 				return 0.0;
 			}
 
-		public double nGetPointY(int index)
+		public double rGetPointY(int index)
 			{
 				if (index<aVPointY.Count)
 					return ((double)aVPointY[index]);
@@ -71,7 +71,7 @@ namespace EditeurDeCourbe
 		/// <summary>
 		/// X and Y are added together so the two lists keep the same length.
 		/// </summary>
-		public void rFAjouterPoint(double X, double Y)
+		public void FAjouterPoint(double X, double Y)
 			{
 				aVPointX.Add(X);
 				aVPointY.Add(Y);

@@ -176,7 +176,7 @@ namespace EditeurDeCourbe
 			AScCommun.pGetSetCouleurCourbe = pVTraitementsXML.tGetSetCouleurCourbe;
 			AScCommun.pGetSetCouleurDefaut = pVTraitementsXML.tGetSetCouleurErreur;
 			AScCommun.pGetSetEpaisseurCourbe = pVTraitementsXML.nGetSetEpaisseurCourbes;
-			AScCommun.pGetSetLargeurDesPoints = pVTraitementsXML.tGetSetLargeurPoint;
+			AScCommun.pGetSetLargeurDesPoints = pVTraitementsXML.nGetSetLargeurPoint;
 
 			AScBDPolyglotte.bFSetLangue( pVTraitementsXML.szGetSetLangue );
 			FInitialisationTraduction();
@@ -228,8 +228,8 @@ namespace EditeurDeCourbe
 				Point[] atPoints = new Point[pCourbe.nGetSetNbrPoints];
 				for( int nIndex = 0; nIndex < atPoints.Length; nIndex++ )
 				{
-					atPoints[nIndex] = new Point( pVGraphique.nFConvertReelleToPixelX( pCourbe.nGetPointX( nIndex ) ),
-						pVGraphique.nFConvertReelleToPixelY( pCourbe.nGetPointY( nIndex ) ) );
+					atPoints[nIndex] = new Point( pVGraphique.nFConvertReelleToPixelX( pCourbe.rGetPointX( nIndex ) ),
+						pVGraphique.nFConvertReelleToPixelY( pCourbe.rGetPointY( nIndex ) ) );
 					e.Graphics.FillRectangle( pPinceau, atPoints[nIndex].X - nLargeur, atPoints[nIndex].Y - nLargeur, 2 * nLargeur + 1, 2 * nLargeur + 1 );
 				}
 				if( atPoints.Length > 1 )

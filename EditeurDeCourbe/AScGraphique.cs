@@ -123,10 +123,10 @@ namespace EditeurDeCourbe
         // Initialisation des limites d'origine, des unités et des étiquettes à partir de la chaîne XML.
         public void FInitialiserGraphique(AScTraitementsXML pTraitementsXML)
         {
-            XMinOrigine = pTraitementsXML.nGetSetXMin;
-            XMaxOrigine = pTraitementsXML.nGetSetXMax;
-            YMinOrigine = pTraitementsXML.nGetSetYMin;
-            YMaxOrigine = pTraitementsXML.nGetSetYMax;
+            XMinOrigine = pTraitementsXML.rGetSetXMin;
+            XMaxOrigine = pTraitementsXML.rGetSetXMax;
+            YMinOrigine = pTraitementsXML.rGetSetYMin;
+            YMaxOrigine = pTraitementsXML.rGetSetYMax;
 
             szVNomUniteX = pTraitementsXML.szGetSetNomUniteX;
             szVNomUniteY = pTraitementsXML.szGetSetNomUniteY;

@@ -35,7 +35,7 @@ namespace EditeurDeCourbe
     // Fonction                 AScPanelGraphique::InvalidateSansBkGnd
     // 
     /// <summary>
-    /// Invalide le Rect (l'usager doit appeler update pour faire le zRepainter)
+    /// Invalide le Rect (l'usager doit appeler update pour faire le repaint)
     /// </summary>
     /// <param name="tRect">rect a repeindre</param>
     //--------------------------------------------------------------------------

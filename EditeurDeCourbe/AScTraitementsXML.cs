@@ -165,7 +165,7 @@ namespace EditeurDeCourbe
 			set{ szVSettingName = value;}
 		}
 
-		public bool szGetSetParameterReadOnly
+		public bool bGetSetParameterReadOnly
 		{
 			get{ return bVReadOnly;}
 			set{ bVReadOnly = value;}
@@ -177,25 +177,25 @@ namespace EditeurDeCourbe
 			set{ nVTypeDeCroissance = value;}
 		}
 
-		public double nGetSetYMin
+		public double rGetSetYMin
 		{
 			get{ return YMin;}
 			set{ YMin = value;}
 		}
 
-		public double nGetSetYMax
+		public double rGetSetYMax
 		{
 			get{ return YMax;}
 			set{ YMax = value;}
 		}
 
-		public double nGetSetXMin
+		public double rGetSetXMin
 		{
 			get{ return XMin;}
 			set{ XMin = value;}
 		}
 
-		public double nGetSetXMax
+		public double rGetSetXMax
 		{
 			get{ return XMax;}
 			set{ XMax = value;}
@@ -442,7 +442,7 @@ namespace EditeurDeCourbe
 			set{ nVEpaisseurCourbes = value;}
 		}
 
-		public int tGetSetLargeurPoint
+		public int nGetSetLargeurPoint
 		{
 			get
 			{ 
@@ -581,7 +581,7 @@ namespace EditeurDeCourbe
 							// not checked against the number of POINT elements.
 							double X = double.Parse(XMLTextReader.GetAttribute(kszX), nfiNumberFormat);
 							double Y = double.Parse(XMLTextReader.GetAttribute(kszY), nfiNumberFormat);
-							((AScCourbe)aVListeDesCourbes[nVIndexListeDesCourbes]).rFAjouterPoint(X,Y);
+							((AScCourbe)aVListeDesCourbes[nVIndexListeDesCourbes]).FAjouterPoint(X,Y);
 							break;
 					}
 				} 
@@ -711,8 +711,8 @@ namespace EditeurDeCourbe
 					for (iPointCourbe = 0; iPointCourbe < (oCourbe.nGetSetNbrPoints); iPointCourbe++) 
 					{
 						tw.WriteStartElement(kszPOINT, null);
-						tw.WriteAttributeString(kszX,oCourbe.nGetPointX(iPointCourbe).ToString(nfiNumberFormat));
-						tw.WriteAttributeString(kszY,oCourbe.nGetPointY(iPointCourbe).ToString(nfiNumberFormat));
+						tw.WriteAttributeString(kszX,oCourbe.rGetPointX(iPointCourbe).ToString(nfiNumberFormat));
+						tw.WriteAttributeString(kszY,oCourbe.rGetPointY(iPointCourbe).ToString(nfiNumberFormat));
 						tw.WriteEndElement();
 					}
 					//Fin de la courbe
