@@ -109,7 +109,7 @@ namespace CFGDistributeur
 		/// <summary>
 		/// Methode permettant de positionner un port de ce tiroir
 		/// </summary>
-		public void	tFSetPort(string szEmplacement, int nPosition, string szNom)
+		public void	FSetPort(string szEmplacement, int nPosition, string szNom)
 		{
 			tPort TPort;
 

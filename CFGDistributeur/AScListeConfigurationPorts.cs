@@ -302,7 +302,7 @@ namespace CFGDistributeur
 
 								// A PORT read before any TIROIR in the matching library is written
 								// to a placeholder object that is never added to the list.
-								pInfoTiroir.tFSetPort(szEmplacement, nPosition, szNom);
+								pInfoTiroir.FSetPort(szEmplacement, nPosition, szNom);
 							}
 							break;
 						}

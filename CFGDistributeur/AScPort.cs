@@ -139,7 +139,7 @@ namespace CFGDistributeur
         /// Places the port relative to the spool drawing: the spool origin, moved down by the spool
         /// height for "BAS" ports, then right by a quarter of the spool height per position step.
         /// </summary>
-        public void tFInitPortConnexion(AScComposantTiroir pTiroirCourant, AScConfigurationPort pInfoTiroir)
+        public void FInitPortConnexion(AScComposantTiroir pTiroirCourant, AScConfigurationPort pInfoTiroir)
         {
             if (pTiroirCourant != null)
             {
@@ -239,7 +239,7 @@ namespace CFGDistributeur
         }
 
         /// <summary>
-        /// Must follow tFInitPortConnexion, since the text box is used here without a null check.
+        /// Must follow FInitPortConnexion, since the text box is used here without a null check.
         /// Removing before adding keeps exactly one paint handler per panel.
         /// </summary>
         public void FDessiner(System.Windows.Forms.Panel pFenetreAffichage)

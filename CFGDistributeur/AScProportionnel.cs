@@ -63,7 +63,7 @@ namespace CFGDistributeur
             }
         }
 
-        public int nSetTraitPositionOff
+        public int nGetSetTraitPositionOff
         {
             get
             { return nVTraitPositionOff; }

@@ -1216,7 +1216,7 @@ namespace CFGDistributeur
 			Cursor.Current = Cursors.WaitCursor;
 
 			//Récupère le répertoire de l'application
-			szFSetCheminCourantApplication();
+			FSetCheminCourantApplication();
 			AScListeConfigurationPorts.FInitListeConfigTiroir();
 
 			FResetDistributeur( true );
@@ -1566,7 +1566,7 @@ namespace CFGDistributeur
 					pPort.rGetSetEchelleDessin = rVEchelleDessin;
 
 					//Elément conditionnel tiroir
-					pPort.tFInitPortConnexion( pTiroir, pVInfoConfigPortsTiroir );
+					pPort.FInitPortConnexion( pTiroir, pVInfoConfigPortsTiroir );
 					pPort.FDessiner( panel1 );
 				}
 			}//End for tiroir
@@ -2326,7 +2326,7 @@ namespace CFGDistributeur
 			// FSuppressionTraitsProportionnel resets it to false.
 			pVProportionnel = new AScProportionnel( tVPositionTiroirGauche, tVPositionTiroirDroit, nVHauteurTiroir, rVEchelleDessin );
 			pVProportionnel.nGetSetOffPosition = nVOffPosition;
-			pVProportionnel.nSetTraitPositionOff = nVTraitsPositionOFF;
+			pVProportionnel.nGetSetTraitPositionOff = nVTraitsPositionOFF;
 			pVProportionnel.nSetNbrTiroir = nVNbrDeTiroirs;
 			
 			pVProportionnel.FDessiner( panel1 );
@@ -2447,7 +2447,7 @@ namespace CFGDistributeur
 
 
 		//Méthode pour savoir le chemin courant en variable globale pour les classes qui ne peuvent pas l'appeler via un évènement
-		private void szFSetCheminCourantApplication()
+		private void FSetCheminCourantApplication()
 		{
 			FSetCheminCourant();
 
@@ -2481,7 +2481,7 @@ namespace CFGDistributeur
 			}
 			//Variable du Composant
 			AScAccesBDComposant.szGetSetCurrentDirectory = szFichierConfig;
-		}//End of szFSetCheminCourantApplication
+		}//End of FSetCheminCourantApplication
 
 
 		//Méthode de gestion du Drag & Drop 
@@ -2612,7 +2612,7 @@ namespace CFGDistributeur
 
 			//mise à jour du proportionnel
 			pVProportionnel.nGetSetOffPosition = nVOffPosition;
-			pVProportionnel.nSetTraitPositionOff = nVTraitsPositionOFF;
+			pVProportionnel.nGetSetTraitPositionOff = nVTraitsPositionOFF;
 			pVProportionnel.nSetNbrTiroir = nVNbrDeTiroirs;
 		}//End of FSetOffPosition
 
@@ -2681,7 +2681,7 @@ namespace CFGDistributeur
 
 			// The event is raised once before the loop and again on each pass, so the host gets at
 			// least two requests. If no path arrives within 30 passes, the empty string is still
-			// stored, and szFSetCheminCourantApplication then falls back to a fixed directory.
+			// stored, and FSetCheminCourantApplication then falls back to a fixed directory.
 			while( ( szVCurrentDirectory == "" ) && ( n < 30 ) ) //max 3 sec
 			{
 				EVENEMENT_FGetCheminCourant();

@@ -305,7 +305,7 @@ namespace EditeurDeCourbe
 		//Méthode d'ouverture de la fenêtre des limites du graphique
 		private void button_Zoom_Click( object sender, System.EventArgs e )
 		{
-			AScLimitesGraphique pFenetreLimites = new AScLimitesGraphique( panelGraphique.PointToScreen( pVGraphique.nGetCoordCentreGraphique ) );
+			AScLimitesGraphique pFenetreLimites = new AScLimitesGraphique( panelGraphique.PointToScreen( pVGraphique.tGetCoordCentreGraphique ) );
 			pFenetreLimites.FInitFenetre( pVGraphique.rGetLimiteXMin, pVGraphique.rGetLimiteXMax,
 				pVGraphique.rGetLimiteYMin, pVGraphique.rGetLimiteYMax,
 				pVGraphique.rGetLimiteXMinOrigine, pVGraphique.rGetLimiteXMaxOrigine,

@@ -182,7 +182,7 @@ namespace EditeurDeCourbe
         }
 
         // Les propriétés publiques pour accéder aux diverses informations avec lesquelles nous avons besoin de travailler.
-        public Point nGetCoordCentreGraphique
+        public Point tGetCoordCentreGraphique
         {
             get
             {

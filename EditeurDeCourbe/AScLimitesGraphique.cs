@@ -342,12 +342,12 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
   private void button_OK_Click(object sender, System.EventArgs e)
   {
     // Sauvegarde des valeurs
-	  rFVerificationReel(textBox_XMax.Text, ref XMax);
+	  FVerificationReel(textBox_XMax.Text, ref XMax);
 	  // A box that does not parse leaves its field unchanged, so OK silently keeps the previous
 	  // value for that limit instead of failing.
-	  rFVerificationReel(textBox_XMin.Text, ref XMin);
-	  rFVerificationReel(textBox_YMax.Text, ref YMax);
-	  rFVerificationReel(textBox_YMin.Text, ref YMin);
+	  FVerificationReel(textBox_XMin.Text, ref XMin);
+	  FVerificationReel(textBox_YMax.Text, ref YMax);
+	  FVerificationReel(textBox_YMin.Text, ref YMin);
     // On ne garde pas si les valeurs sont aberrantes
 	  if(XMax - XMin>0 && YMax-YMin >0)
 	  {
@@ -370,7 +370,7 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
   /// </summary>
   /// <param name="szValeur">Valeur entree par l'usager</param>
   /// <param name="rValeur">Valeur verifiee reelle retournee</param>
-  private void rFVerificationReel(string szValeur, ref double rValeur)
+  private void FVerificationReel(string szValeur, ref double rValeur)
 	{
     try
     {
@@ -575,13 +575,10 @@ public class AScLimitesGraphique : System.Windows.Forms.Form
 
   private void AScLimitesGraphique_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
   {
-    Point  tVCoordonnees;
-
     // Coordonnees pour positionner la fenetre au centre de la fenetre contenant le graphique
-    tVCoordonnees = new Point(tVCoordonneesGraphique.X - this.Width/2, tVCoordonneesGraphique.Y - this.Height/2);
     // Moving the form from a paint handler runs on every repaint, so the dialog keeps snapping
     // back to this point.
-    this.Location = tVCoordonnees;    
+    this.Location = new Point(tVCoordonneesGraphique.X - this.Width/2, tVCoordonneesGraphique.Y - this.Height/2);
   }
 
   private void AScLimitesGraphique_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

@@ -489,7 +489,6 @@ namespace EditeurDeCourbe
 			{                   
 				if(XMLTextReader.IsStartElement())
 				{
-					int nNumeroAttribut = XMLTextReader.AttributeCount;
 					//Affecter les valeurs des attributs à chaque éléments
 					switch (XMLTextReader.LocalName)
 					{
@@ -567,8 +566,7 @@ namespace EditeurDeCourbe
 						// to the curve most recently opened.
 						case kszCOURBE:
 							//Variables spécifiques à chaque courbe
-							AScCourbe aCourbe = new AScCourbe();
-							aVListeDesCourbes.Add(aCourbe);
+							aVListeDesCourbes.Add(new AScCourbe());
 							nVIndexListeDesCourbes ++;		
 							break;
 						// A PARAMETRE or POINT that comes before any COURBE indexes -1 and throws.
