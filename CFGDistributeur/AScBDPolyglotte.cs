@@ -61,7 +61,7 @@ namespace CFGDistributeur
 				// Construction de la requete
 				string szRequete = kszLangueExiste + "?))";
 				// Attribuete la valeur a cette variable à la langue en cours depuis le résultat de la requête
-				string szLangueEspaco = "";
+				string szLangueTrouvee = "";
 				try
 				{
 					OdbcCommand pRequete = new OdbcCommand (szRequete);
@@ -76,7 +76,7 @@ namespace CFGDistributeur
 					{
 						if (!pLecteur.IsDBNull(0))
 						{
-							szLangueEspaco = pLecteur.GetString(0);
+							szLangueTrouvee = pLecteur.GetString(0);
 						}
 					}
 					pLecteur.Close();
@@ -90,7 +90,7 @@ namespace CFGDistributeur
 					pConnexionBD.Close();
 				}
 				// La langue existe vraiment : ouvrir les bases et mettre à jour la table de conversion
-				if (szLangueEspaco != "")
+				if (szLangueTrouvee != "")
 				{
 					szVLangue = szLangue;
 					bVLangueOK = true;

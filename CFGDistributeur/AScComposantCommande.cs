@@ -436,12 +436,9 @@ namespace CFGDistributeur
 			{
 				if (pVCommandeFilleParallele == null)
 				{
-					AScComposantCommande pComposant;
 					bool bIsCommandeVierge = true;
-					pComposant = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
+					pVCommandeFilleParallele = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
 														  szGetSetEmplacement, kszParallele);
-
-					pVCommandeFilleParallele = pComposant;
 				}
 				else
 				{
@@ -453,12 +450,9 @@ namespace CFGDistributeur
 					// The root accepts no series child, only parallel ones.
 					if (nGetSetIndexCommande != 0)
 					{
-						AScComposantCommande pComposant;
 						bool bIsCommandeVierge = true;
-						pComposant = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
+						pVCommandeFilleSerie = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
 															  szGetSetEmplacement, kszSerie);
-
-						pVCommandeFilleSerie = pComposant;
 					}
 				}
 				else
@@ -578,10 +572,10 @@ namespace CFGDistributeur
 				AScComposantTiroir pTiroir	= pFenetreCFG.pGetTiroirCourant;
 				// Despite the names, Droit holds the body's left edge X and Gauche its right edge
 				// X; Basse is the top Y and Haute the bottom Y.
-				int nPositionTireoirDroit	= pTiroir.tGetSetCoordonneesDessin.X;
-				int nPositionTireoirGauche	= nPositionTireoirDroit + pTiroir.tGetSetBBoxComposant.Width;
-				int nPositionTireoirBasse	= pTiroir.tGetSetCoordonneesDessin.Y;
-				int nPositionTireoirHaute	= nPositionTireoirBasse + pTiroir.tGetSetBBoxComposant.Height;
+				int nPositionTiroirDroit	= pTiroir.tGetSetCoordonneesDessin.X;
+				int nPositionTiroirGauche	= nPositionTiroirDroit + pTiroir.tGetSetBBoxComposant.Width;
+				int nPositionTiroirBasse	= pTiroir.tGetSetCoordonneesDessin.Y;
+				int nPositionTiroirHaute	= nPositionTiroirBasse + pTiroir.tGetSetBBoxComposant.Height;
 
 				bool bTraitLimiteDroite = false;
 				bool bTraitLimiteGauche = false;
@@ -594,8 +588,8 @@ namespace CFGDistributeur
 					}
 
 					// Verification que la commande ne touche pas de composants
-					if((tCoord.Y >= nPositionTireoirBasse - tGetSetBBoxComposant.Height) &&
-						(tCoord.Y < nPositionTireoirHaute))
+					if((tCoord.Y >= nPositionTiroirBasse - tGetSetBBoxComposant.Height) &&
+						(tCoord.Y < nPositionTiroirHaute))
 					{
 						// Verification que les commandes droites ne passent pas à gauche
 						if(tCoord.X < pFenetreCFG.nGetDROITELimiteGauche)
@@ -603,9 +597,9 @@ namespace CFGDistributeur
 							tCoord.X = pFenetreCFG.nGetDROITELimiteGauche;
 						}
 					}
-					else if (tCoord.X <= nPositionTireoirGauche)
+					else if (tCoord.X <= nPositionTiroirGauche)
 					{
-						tCoord.X = nPositionTireoirGauche;
+						tCoord.X = nPositionTiroirGauche;
 						bTraitLimiteDroite = true;
 					}
 					
@@ -621,8 +615,8 @@ namespace CFGDistributeur
 							Point tFin   = new Point(tCoord.X, pFenetreCFG.nGetLimiteBasse);
 
 							pTraitLimiteCommande = new AScTraitLimiteCommande(tCoord, tDebut, tFin,
-																		nPositionTireoirBasse,
-																		nPositionTireoirHaute,
+																		nPositionTiroirBasse,
+																		nPositionTiroirHaute,
 																		pGetSetFenetreAffichage);
 						}
 					}
@@ -644,8 +638,8 @@ namespace CFGDistributeur
 					}
 
 					// Verification que la commande ne touche pas de composants
-					if((tCoord.Y >= nPositionTireoirBasse - tGetSetBBoxComposant.Height) &&
-						(tCoord.Y < nPositionTireoirHaute))
+					if((tCoord.Y >= nPositionTiroirBasse - tGetSetBBoxComposant.Height) &&
+						(tCoord.Y < nPositionTiroirHaute))
 					{
 						// Verification que les commandes gauches ne passent pas à droite
 						if(tCoord.X > pFenetreCFG.nGetGAUCHELimiteDroite - tGetSetBBoxComposant.Width)
@@ -653,9 +647,9 @@ namespace CFGDistributeur
 							tCoord.X = pFenetreCFG.nGetGAUCHELimiteDroite - tGetSetBBoxComposant.Width;
 						}
 					}
-					else if (tCoord.X >= nPositionTireoirDroit - tGetSetBBoxComposant.Width)
+					else if (tCoord.X >= nPositionTiroirDroit - tGetSetBBoxComposant.Width)
 					{
-						tCoord.X = nPositionTireoirDroit - tGetSetBBoxComposant.Width;
+						tCoord.X = nPositionTiroirDroit - tGetSetBBoxComposant.Width;
 						bTraitLimiteGauche = true;
 					}
 					// Affichage du trait si la limite est atteinte
@@ -663,12 +657,12 @@ namespace CFGDistributeur
 					{
 						if(pTraitLimiteCommande == null)
 						{
-							Point tDebut = new Point(nPositionTireoirDroit, 0);
-							Point tFin   = new Point(nPositionTireoirDroit, pFenetreCFG.nGetLimiteBasse);
+							Point tDebut = new Point(nPositionTiroirDroit, 0);
+							Point tFin   = new Point(nPositionTiroirDroit, pFenetreCFG.nGetLimiteBasse);
 							
 							pTraitLimiteCommande = new AScTraitLimiteCommande(tCoord, tDebut, tFin,
-																			  nPositionTireoirBasse,
-																			  nPositionTireoirHaute,
+																			  nPositionTiroirBasse,
+																			  nPositionTiroirHaute,
 																			  pGetSetFenetreAffichage);
 						}
 					}
