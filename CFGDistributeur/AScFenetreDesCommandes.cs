@@ -126,10 +126,10 @@ namespace CFGDistributeur
 		/// mechanical, manual, then everything else. Each pass scans the whole list and keeps only
 		/// its family, so list order is kept within a column.
 		/// </summary>
-		public void AfficherCommandesDisponibles(string szIDF, string szCompatibilite, int nNbrDeTiroirs, string szEmplacement)
+		public void AfficherCommandesDisponibles(string szIDT, string szCompatibilite, int nNbrDeTiroirs, string szEmplacement)
 		{
 			ArrayList aVListeCommande = new ArrayList();
-			ArrayList atmpListeCmd = AScListeDesComposants.aGetListeDesCommandesDisponibles(false,szIDF,szCompatibilite, nNbrDeTiroirs);
+			ArrayList atmpListeCmd = AScListeDesComposants.aGetListeDesCommandesDisponibles(false,szIDT,szCompatibilite, nNbrDeTiroirs);
 			// Works on a clone so the per-window location written below does not reorder or resize
 			// the shared list.
 			aVListeCommande  = (ArrayList)atmpListeCmd.Clone();

@@ -217,13 +217,12 @@ namespace CFGDistributeur
 			// A null resolver stops the reader from fetching any external entity or DTD.
 			xmlTexte.XmlResolver = null;
 
-			bool bParcourHydr	= false;
+			bool bParcourLibrairie	= false;
 
 			while (xmlTexte.Read()) 
 			{
 				if (xmlTexte.IsStartElement()) 
 				{ 
-					int nAttributs = xmlTexte.AttributeCount;
 					switch (xmlTexte.LocalName) 
 					{ 
 						case kszLIB :
@@ -240,15 +239,15 @@ namespace CFGDistributeur
 						{
 							string szTypeLibrairiTrouve = xmlTexte.GetAttribute(kszType);
 							if (szTypeLibrairiTrouve == nomLibrairie)
-								bParcourHydr = true;
+								bParcourLibrairie = true;
 							else 
-								bParcourHydr = false;
+								bParcourLibrairie = false;
 							break;
 						}
 
 						case kszTIROIR :
 						{
-							if (bParcourHydr)
+							if (bParcourLibrairie)
 							{
 								// Each TIROIR starts a new layout; the PARAMETRE and PORT elements
 								// that follow fill this latest one.
@@ -260,7 +259,7 @@ namespace CFGDistributeur
 
 						case kszPARAMETRE:
 						{
-							if (bParcourHydr)
+							if (bParcourLibrairie)
 							{
 								//Ajout info crée
 								pInfoTiroir.szGetSetIdFamilleISO = xmlTexte.GetAttribute(kszIDFamilleISO);
@@ -284,7 +283,7 @@ namespace CFGDistributeur
 
 						case kszPORT :
 						{
-							if (bParcourHydr)
+							if (bParcourLibrairie)
 							{
 								string szEmplacement				= xmlTexte.GetAttribute(kszEmplacement);
 

@@ -544,9 +544,6 @@ namespace CFGDistributeur
 				// nothing is read between tags.
 				if (textReader.IsStartElement())
 				{
-					// get the total number of attributes on this node
-					int totalAttributes = textReader.AttributeCount;
-
 					// Recherche du mot clé dans la ligne de text
 					switch (textReader.LocalName)
 					{
