@@ -438,7 +438,7 @@ namespace CFGDistributeur
 				{
 					bool bIsCommandeVierge = true;
 					pVCommandeFilleParallele = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
-														  szGetSetEmplacement, kszParallele);
+																		szGetSetEmplacement, kszParallele);
 				}
 				else
 				{
@@ -452,7 +452,7 @@ namespace CFGDistributeur
 					{
 						bool bIsCommandeVierge = true;
 						pVCommandeFilleSerie = new AScComposantCommande(bIsCommandeVierge, nGetSetIndexCommande,
-															  szGetSetEmplacement, kszSerie);
+																		szGetSetEmplacement, kszSerie);
 					}
 				}
 				else
